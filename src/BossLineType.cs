@@ -1,0 +1,5 @@
+public enum BossLineType{
+	Start,
+	Win,
+	Lose
+}

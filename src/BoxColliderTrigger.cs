@@ -1,0 +1,39 @@
+using UnityEngine;
+
+
+public class BoxColliderTrigger : MonoBehaviour {
+
+	public float speedDec = 0.8f;
+    private void OnTriggerEnter(Collider other)
+    {				
+		CarTools tools = other.GetComponentInParent<CarTools>();
+		if(!tools) return;
+		
+		// Only the player gets the broken-box effect and hit reaction; AI cars just lose speed.
+		bool isPlayer = tools.GetComponent<CarController>().isUserControl;
+		
+		if(BrokenManager.Instance && isPlayer)
+		{
+			GameObject brokenObj = BrokenManager.Instance.LoadBoxBroken();
+			brokenObj.transform.position = transform.position + new Vector3(0, 1 , 0);
+		}
+		if(isPlayer)
+		{
+			tools.OnHitObject(0.4f);
+		}else
+		{
+			// Each AI hit raises the stored factor by 30% up to 1, so 0.8 becomes 1.0 at once and
+			// later hits slow nothing.
+			speedDec = Mathf.Clamp01(speedDec * 1.3f);
+		}
+		
+		other.attachedRigidbody.velocity *= speedDec;
+		// The box hides itself after the first car so it triggers once.
+		transform.gameObject.SetActiveRecursively(false);	
+    }
+	
+	void OnTriggerExit(Collider other)
+	{
+		collider.isTrigger = true;
+	}
+}

@@ -1,0 +1,5 @@
+public enum CharacterState{
+	Hello,
+	MJ,
+	Stand
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class SmallPhoneDisable : MonoBehaviour {
+	
+	void Awake () {
+			
+		// Screens 320 pixels wide or less remove this object entirely.
+		if(Screen.width <= 320)
+		{
+			set();
+		}
+		else
+		{
+			this.gameObject.SetActiveRecursively(true);
+		}
+	}
+	
+	void set()
+	{
+		this.gameObject.SetActiveRecursively(false);
+		Destroy(this.gameObject);
+	}
+}

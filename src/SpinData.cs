@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty serializable placeholder type.
+/// </summary>
+[System.Serializable]
+public class SpinData
+{
+
+}
