@@ -167,7 +167,7 @@ public class AIPlayer : MonoBehaviour
             return;
         }
         lastTimeCheckProp = Time.time;
-        if (props == null || props.currentProp == PropType.NONE)
+        if (props == null || props.currentProp == PropType.NULL)
         {
             return;
         }

@@ -1,7 +1,8 @@
 /// <summary>
-/// These are the car messages sent before a race starts.
+/// These are the car messages: Ready and Go before a race starts, FinishRacing when a car finishes.
 /// </summary>
 public enum CarMessageType {
 	Ready,
-	Go
+	Go,
+	FinishRacing
 }

@@ -487,6 +487,7 @@ public class CarTools : MonoBehaviour {
 		finished = true;
 
 		RecordResult();
+		MessageSystem.Instance.MessageDispatcher(-1, carDynamics.carController.id, CarMessageType.FinishRacing);
 
 		carDynamics.carController.SmoothStopCar();
 

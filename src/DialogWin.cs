@@ -151,7 +151,7 @@ public class DialogWin : WindowBase
 				    steerAccGObj = NGUITools.AddChild(  this.gameObject , original );
                     bgButton.enabled = false;
                 }
-                else if(PlayerData.controlType == ControlType.Steering)
+                else if(PlayerData.controlType == ControlType.Touch)
                 {
                     GameObject original = Resources.Load("UI/SteerTouch") as GameObject;
                     NGUITools.AddChild(this.gameObject, original);

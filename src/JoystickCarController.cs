@@ -56,7 +56,7 @@ public class JoystickCarController : CarController
         steerInput = 0;
         switch (controlType)
         {
-            case ControlType.Button:
+            case ControlType.Touch:
                 GetSteerFromTouch(out steerInput);
                 break;
             case ControlType.Acceleration:
@@ -81,7 +81,7 @@ public class JoystickCarController : CarController
         {
             controlType = PlayerData.controlType;
 
-            if (controlType == ControlType.Button)
+            if (controlType == ControlType.Touch)
             {
                 hasRegisterButton = RegisterInputButton();
                 RegisterBrakeButton();

@@ -1,16 +1,5 @@
 using UnityEngine;
 
-public enum PopWinContent
-{
-	LackCoin,
-	LackGem,
-    LackEnegy,
-    LackGift,
-    LackCarItem,
-    CoinLvCD,
-    Rate
-}
-
 public class PopupWin : WindowBase 
 {
 	public GameObject yes;

@@ -264,7 +264,7 @@ public class PropsController : MonoBehaviour {
 		    	|| type == PropType.InvincibleSpeedUp
 				|| type == PropType.banana)
 			{
-				GameManager.Instance.ShowUserAttackMessage(type, gameObject);	
+				GameManager.Instance.ShowUserAttackMessage(type, new GameObject[]{ gameObject });	
 			}	
 		}
 		
@@ -424,7 +424,7 @@ public class PropsController : MonoBehaviour {
             {
 				carIdx.OnPropAttack(propType, gameObject);
 				if(carDynamics.carController.isUserControl)
-					GameManager.Instance.ShowUserAttackMessage(propType, carIdx.gameObject);
+					GameManager.Instance.ShowUserAttackMessage(propType, new GameObject[]{ carIdx.gameObject });
 			}
 			break;
 		case PropAttackType.FrontALL:
@@ -851,7 +851,7 @@ public class PropsController : MonoBehaviour {
 		}
 		
 		if(carDynamics.carController.isUserControl)
-            GameManager.Instance.ShowUserAttackMessage(PropType.robber, target);
+            GameManager.Instance.ShowUserAttackMessage(PropType.robber, new GameObject[]{ target });
 	}
 	
 	/****  路障 ****/

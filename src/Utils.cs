@@ -1,0 +1,3 @@
+// CarData.cs and CarUpateItem.cs say "using Utils;" and take nothing from it.
+namespace Utils {
+}
