@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 
 // The host: starts the game as Unity's player would and feeds it commands read from stdin.
-static class Program {
+public static class Program {
 	static void Main(string[] args) {
 		string prefs = "PlayerPrefs.json";
 		for (int i = 0; i + 1 < args.Length; i++)
@@ -20,48 +20,53 @@ static class Program {
 		Engine.Step();
 
 		string line;
-		while ((line = Console.ReadLine()) != null) {
-			string[] w = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
-			if (w.Length == 0)
-				continue;
-			string arg = w.Length > 1 ? w[1].Trim() : "";
-			switch (w[0]) {
-			case "click":
-				if (Target(arg) is GameObject c) {
-					c.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
-					Engine.Step();
-				}
-				break;
-			case "press":
-			case "release":
-				if (Target(arg) is GameObject p)
-					p.SendMessage("OnPress", w[0] == "press", SendMessageOptions.DontRequireReceiver);
-				break;
-			case "key":
-				if (Enum.TryParse(arg, out KeyCode key)) {
-					Input.PressKey(key);
-					Engine.Step();
-				} else
-					Console.WriteLine("unknown key " + arg);
-				break;
-			case "tilt":
-				Input.acceleration = new Vector3(Number(arg), 0, 0);
-				break;
-			case "wait":
-				Engine.Run(Number(arg));
-				break;
-			case "screen":
-				PrintScreen();
-				break;
-			case "quit":
-				Application.Quit();
-				return;
-			default:
-				Console.WriteLine("unknown command " + w[0]);
-				break;
+		while ((line = Console.ReadLine()) != null && Command(line)) {}
+		if (!Engine.QuitRequested)
+			Application.Quit();
+	}
+
+	/// <summary>Runs one command line; false once the game quits.</summary>
+	public static bool Command(string line) {
+		string[] w = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0)
+			return true;
+		string arg = w.Length > 1 ? w[1].Trim() : "";
+		switch (w[0]) {
+		case "click":
+			if (Target(arg) is GameObject c) {
+				c.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+				Engine.Step();
 			}
+			break;
+		case "press":
+		case "release":
+			if (Target(arg) is GameObject p)
+				p.SendMessage("OnPress", w[0] == "press", SendMessageOptions.DontRequireReceiver);
+			break;
+		case "key":
+			if (Enum.TryParse(arg, out KeyCode key)) {
+				Input.PressKey(key);
+				Engine.Step();
+			} else
+				Console.WriteLine("unknown key " + arg);
+			break;
+		case "tilt":
+			Input.acceleration = new Vector3(Number(arg), 0, 0);
+			break;
+		case "wait":
+			Engine.Run(Number(arg));
+			break;
+		case "screen":
+			PrintScreen();
+			break;
+		case "quit":
+			Application.Quit();
+			break;
+		default:
+			Console.WriteLine("unknown command " + w[0]);
+			break;
 		}
-		Application.Quit();
+		return !Engine.QuitRequested;
 	}
 
 	static float Number(string s) {

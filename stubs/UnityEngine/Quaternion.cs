@@ -21,28 +21,22 @@ namespace UnityEngine {
 		}
 		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
-		// Inverse of Euler; each angle in [0, 360).
+		// Inverse of Euler; each angle in [0, 360). Z is what X and Y leave, so it stays exact near X = +-90.
 		public Vector3 eulerAngles {
 			get {
-				float m12 = 2 * (y * z - w * x);
-				float ex, ey, ez;
-				if (Math.Abs(m12) < 0.99999f) {
-					ex = (float)Math.Asin(-m12);
-					ey = (float)Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
-					ez = (float)Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
-				} else {
-					ex = m12 < 0 ? Mathf.PI / 2 : -Mathf.PI / 2;
-					ey = (float)Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
-					ez = 0;
-				}
-				return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
+				double m02 = 2.0 * (x * z + w * y), m22 = 1 - 2.0 * (x * x + y * y), m12 = 2.0 * (y * z - w * x);
+				double c = Math.Sqrt(m02 * m02 + m22 * m22), ex = Math.Atan2(-m12, c);
+				// At X = +-90 only Y + Z or Y - Z is fixed; Unity then gives it all to Y.
+				double ey = c > 1e-6 ? Math.Atan2(m02, m22) : Math.Atan2(-2.0 * (x * z - w * y), 1 - 2.0 * (y * y + z * z));
+				Quaternion r = AngleAxis((float)(-ex * Mathf.Rad2Deg), Vector3.right) * AngleAxis((float)(-ey * Mathf.Rad2Deg), Vector3.up) * this;
+				return new Vector3(Wrap(ex), Wrap(ey), Wrap(2 * Math.Atan2(r.z, r.w)));
 			}
 		}
 
-		static float Wrap(float a) {
-			a %= 360f;
-			if (a < 0) a += 360f;
-			return a >= 360f ? 0 : a;
+		static float Wrap(double radians) {
+			float a = (float)(radians * 180 / Math.PI) % 360f;
+			if (a <= 0) a += 360f;
+			return a >= 360f ? 0f : a;
 		}
 
 		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }

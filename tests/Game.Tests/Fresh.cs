@@ -5,18 +5,16 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the engine stand-in afresh for a test, with the game's static state as a new process has it,
-// no PlayerPrefs file, and the scenes built as the Player builds them.
+// Starts the engine stand-in afresh for a test, with the game's static state as a new process has it
+// and the scenes built as the Player builds them; commands go through the Player's own.
 public static class Fresh {
-	public static void Start(int scene = 0) {
-		foreach (Type t in typeof(GameLoader).Assembly.GetTypes()) {
-			if (t.Namespace == "UnityEngine" || t.ContainsGenericParameters) continue;
-			ResetStatics(t);
-		}
+	public static void Start(string prefsFile = null) {
+		foreach (Type t in typeof(GameLoader).Assembly.GetTypes())
+			if (t.Namespace != "UnityEngine" && !t.ContainsGenericParameters) ResetStatics(t);
 		ResetStatics(typeof(Singleton<GameData>));
-		Engine.Reset();
+		Engine.Reset(prefsFile);
 		Engine.BuildScene = Scenes.Build;
-		Application.LoadLevel(scene);
+		Application.LoadLevel(0);
 		Engine.Step();
 	}
 
@@ -26,12 +24,10 @@ public static class Fresh {
 		if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
 	}
 
-	public static void Wait(float seconds) { Engine.Run(seconds); }
-
-	public static void Click(string name) {
-		GameObject go = GameObject.Find(name);
-		Assert.True(go != null, name + " is not shown");
-		go.SendMessage("OnClick");
-		Engine.Step();
+	public static void Do(params string[] commands) {
+		foreach (string c in commands) Program.Command(c);
 	}
+
+	public static WindowName Current { get { return UIManager.Instance.currentWin.winName; } }
+	public static bool Shown(string name) { return GameObject.Find(name) != null; }
 }
