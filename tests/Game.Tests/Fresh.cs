@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -8,20 +11,23 @@ using Xunit;
 // Starts the engine stand-in afresh for a test, with the game's static state as a new process has it
 // and the scenes built as the Player builds them; commands go through the Player's own.
 public static class Fresh {
+	static List<KeyValuePair<FieldInfo, object>> initial;
+
 	public static void Start(string prefsFile = null) {
-		foreach (Type t in typeof(GameLoader).Assembly.GetTypes())
-			if (t.Namespace != "UnityEngine" && !t.ContainsGenericParameters) ResetStatics(t);
-		ResetStatics(typeof(Singleton<GameData>));
+		if (initial == null) {
+			initial = new List<KeyValuePair<FieldInfo, object>>();
+			foreach (Type t in typeof(GameLoader).Assembly.GetTypes().Concat(new[] { typeof(Singleton<GameData>) })) {
+				if (t.Namespace == "UnityEngine" || t.ContainsGenericParameters) continue;
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) initial.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null)));
+			}
+		}
+		foreach (var p in initial) p.Key.SetValue(null, p.Value is Array ? ((Array)p.Value).Clone() : p.Value);
 		Engine.Reset(prefsFile);
 		Engine.BuildScene = Scenes.Build;
 		Application.LoadLevel(0);
 		Engine.Step();
-	}
-
-	static void ResetStatics(Type t) {
-		foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-		if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
 	}
 
 	public static void Do(params string[] commands) {
