@@ -92,7 +92,11 @@ namespace UnityEngine {
 			for (bool again = true; again; ) {
 				again = false;
 				foreach (Component c in AllOn())
-					if (!c.started) { c.started = true; again = true; Call(c, "Start"); }
+					if (!c.started) {
+						c.started = again = true;
+						IEnumerator routine = Call(c, "Start") as IEnumerator;
+						if (routine != null) StartCoroutine((MonoBehaviour)c, routine, "Start");
+					}
 			}
 		}
 		static List<Component> AllOn() {

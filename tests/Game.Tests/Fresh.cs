@@ -30,6 +30,15 @@ public static class Fresh {
 		Engine.Step();
 	}
 
+	/// <summary>A fresh start past the tutorial, then the level's race loaded through the Loading scene, as LevelInfoWin.GameStart does.</summary>
+	public static void Race(int level) {
+		Start();
+		PlayerTutorialData.TutorialState = PlayerTutorialState.Finished;
+		GlobalData.SelectedLevel = level;
+		SceneManager.MoveToGameScene(GameData.Instance.GetLevelScene(level));
+		Do("wait 0.2");
+	}
+
 	public static void Do(params string[] commands) {
 		foreach (string c in commands) Program.Command(c);
 	}
