@@ -75,8 +75,11 @@ public static class Program {
 	}
 
 	// The object NGUI's UICamera would send to, or null (said why) when it would not.
+	// NAME#N picks the Nth active object of that name, in scene order (e.g. the level buttons).
 	static GameObject Target(string name) {
-		GameObject go = GameObject.Find(name);
+		int hash = name.LastIndexOf('#');
+		GameObject go = hash < 0 ? GameObject.Find(name)
+			: int.TryParse(name.Substring(hash + 1), out int n) ? Nth(name.Substring(0, hash), n) : null;
 		if (go == null) {
 			Console.WriteLine("no object " + name);
 			return null;
@@ -88,6 +91,13 @@ public static class Program {
 			return null;
 		}
 		return go;
+	}
+
+	static GameObject Nth(string name, int n) {
+		foreach (Transform t in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
+			if (t.name == name && --n == 0)
+				return t.gameObject;
+		return null;
 	}
 
 	// Each shown window (or root) with its labels' text and its clickable objects.
@@ -128,7 +138,8 @@ public static class Program {
 
 	static bool Clickable(GameObject go) {
 		Collider col = go.GetComponent<Collider>();
-		if (col == null || !col.enabled)
+		UIButton button = go.GetComponent<UIButton>();
+		if (col == null || !col.enabled || (button != null && (!button.enabled || !button.isEnabled)))
 			return false;
 		foreach (Component c in go.GetComponents<Component>())
 			if (c is UIButtonMessage || c is UIEventListener || c is UIButton || HasOnClick(c.GetType()))

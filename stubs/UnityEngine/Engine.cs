@@ -171,12 +171,12 @@ namespace UnityEngine {
 			Debug.LogError(e.GetType().Name + " in " + where + ": " + e.Message + "\n" + string.Join("\n", stack.Take(4)));
 		}
 
-		/// <summary>SendMessage: every component of an active object with the method gets it. True when one did.</summary>
+		/// <summary>SendMessage: every script of an active object with the method gets it. True when one did.</summary>
 		internal static bool Send(GameObject go, string name, object arg) {
 			if (go.destroyed || !go.activeInHierarchy) return false;
 			bool received = false;
 			foreach (Component c in go.components.ToArray()) {
-				if (c.destroyed || Find(c.GetType(), name) == null) continue;
+				if (!(c is MonoBehaviour) || c.destroyed || Find(c.GetType(), name) == null) continue;
 				received = true;
 				Call(c, name, arg, arg != null);
 			}
