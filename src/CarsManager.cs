@@ -137,8 +137,8 @@ public class CarsManager : MonoBehaviour {
 		// Returns null, not an empty array, when no car is ahead.
 		if(r == 1 || r < 0) return null;
 
-		// A car at rank r has exactly r - 1 ranked cars ahead of it, e.g. rank 4 gives 3 entries,
-		// so the array is filled completely.
+		// Finished cars are unranked and live ranks start after them, so fewer than r - 1 ranked
+		// cars may be ahead; the array is cut to those found.
 		GameObject[] ret = new GameObject[r - 1];
 		int j = 0;
 
@@ -149,6 +149,7 @@ public class CarsManager : MonoBehaviour {
 				ret[j++] = carsGameObject[i];
 			}
 		}
+		System.Array.Resize(ref ret, j);
 		return ret;
 	}
 		

@@ -57,7 +57,7 @@ public class PopupWin : WindowBase
 	
 	public override void OnEscape ()
 	{
-        UIManager.Instance.ClosePopup2();
+        Close();
 	}
 
     public void Yes()

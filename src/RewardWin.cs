@@ -105,12 +105,13 @@ public class RewardWin : WindowBase
         SetLevelInfo();
         ShowStar(GlobalData.starNum);
 
-        // Double bought while this window was open: the extra coins are paid and the shown amount
-        // is doubled.
+        // Double bought while this window was open: the extra coins are paid once and the shown
+        // amount is doubled.
         if(PlayerData.HasBuyDouble && !hasBuyDouble)
         {
             PlayerData.Coin += coinNum;
             coinNum *= 2;
+            hasBuyDouble = true;
         }
 
         ShowReward();

@@ -39,10 +39,11 @@ public class SaleWin : WindowBase
 
     public override void Show()
     {
-        // Hide runs, but the window is made active again right below.
+        // A bought (or expired) sale is not shown again.
         if (PlayerData.HasBuySale)
         {
             Hide();
+            return;
         }
 
         this.gameObject.SetActiveRecursively(true);

@@ -195,15 +195,13 @@ public class SelectCharacterWin : WindowBase
         {
             PopupWin.contentType = PopWinContent.LackGift;
             UIManager.Instance.ShowPopup1(WindowName.PopupWin);
-
-            // Logged on the shortfall branch, not on a completed trade.
-            FlurryManager.GetCharacter((int)charName + 1, "Gift");
         }
         else
         {
             PlayerData.UseCharacterGift(charName, num);
             PlayerData.BuyCharacter(charName);
             ShowCharInfo();
+            FlurryManager.GetCharacter((int)charName + 1, "Gift");
         }
     }
 

@@ -33,7 +33,7 @@ public static class Fresh {
 	/// <summary>A fresh start past the tutorial, then the level's race loaded through the Loading scene, as LevelInfoWin.GameStart does.</summary>
 	public static void Race(int level) {
 		Start();
-		PlayerTutorialData.TutorialState = PlayerTutorialState.Finished;
+		PlayerPrefs.SetInt("PlayerTutorialState", (int)PlayerTutorialState.Finished);
 		GlobalData.SelectedLevel = level;
 		SceneManager.MoveToGameScene(GameData.Instance.GetLevelScene(level));
 		Do("wait 0.2");
