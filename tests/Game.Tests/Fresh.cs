@@ -30,9 +30,11 @@ public static class Fresh {
 		Engine.Step();
 	}
 
-	/// <summary>A fresh start past the tutorial, then the level's race loaded through the Loading scene, as LevelInfoWin.GameStart does.</summary>
+	/// <summary>A fresh start past the tutorial and the title's splash, then the level's race loaded through
+	/// the Loading scene, as LevelInfoWin.GameStart does.</summary>
 	public static void Race(int level) {
 		Start();
+		Do("wait 4");
 		PlayerPrefs.SetInt("PlayerTutorialState", (int)PlayerTutorialState.Finished);
 		GlobalData.SelectedLevel = level;
 		SceneManager.MoveToGameScene(GameData.Instance.GetLevelScene(level));

@@ -43,9 +43,24 @@ public class PropTests {
 		P(ai).UseCurrentProp();
 	}
 
+	// Puts a car on waypoint i, heading for the next one.
+	static void OnPath(GameObject car, int i) {
+		Vector3 at, next;
+		WayPointsMgr.Instance.GetPosition(i, out at);
+		WayPointsMgr.Instance.GetPosition((i + 1) % 16, out next);
+		car.transform.position = at;
+		car.transform.rotation = Quaternion.LookRotation(next - at);
+		T(car).curIdx = (i + 1) % 16;
+	}
+
+	static UIShowPropAttack Message() {
+		return (UIShowPropAttack)UnityEngine.Object.FindObjectOfType(typeof(UIShowPropAttack));
+	}
+
 	static void Put(GameObject car, GameObject by, float ahead) {
 		car.transform.position = by.transform.position + by.transform.forward * ahead;
 		car.transform.rotation = by.transform.rotation;
+		T(car).curIdx = T(by).curIdx;
 	}
 
 	[Fact]
@@ -91,12 +106,12 @@ public class PropTests {
 		while (Time.time < 60 && !T(Ai(0)).finished)
 			Fresh.Do("wait 0.5");
 		Assert.Equal(1, T(Ai(0)).round);
-		Fresh.Do("wait 2");
+		Fresh.Do("wait 4");
 		Assert.Equal(0, ai.throttleInput + ai.steerInput);
-		Assert.True(Ai(0).rigidbody.velocity.magnitude < 10);
+		Assert.Equal(0, Ai(0).rigidbody.velocity.magnitude, 1);
 		// Charm from behind reaches the live cars ahead; the finished one holds no rank.
 		Fire(PropType.Charm);
-		Assert.True(((UIShowPropAttack)UnityEngine.Object.FindObjectOfType(typeof(UIShowPropAttack))).fromYou.enabled);
+		Assert.True(Message().fromYou.enabled);
 	}
 
 	[Fact]
@@ -107,7 +122,7 @@ public class PropTests {
 		drive.maxSpeed = 0;
 		while (!T(Me).isDead && Time.time < 20)
 			Fresh.Do("wait 0.02");
-		Assert.True(Time.time > 9);
+		Assert.True(Time.time > 11);
 		Vector3 dir;
 		WayPointsMgr.Instance.GetCurrentPathDir(T(Me).curIdx, out dir);
 		Assert.True(Vector3.Dot(dir, Me.transform.forward) > 0.99f);
@@ -171,62 +186,73 @@ public class PropTests {
 	public void AttackPropsHitTheCarsTheyAimAt() {
 		Race(true);
 		Go();
+		// The seeker follows the track to the leader and blows it up: driver hidden, back on the path later.
+		OnPath(Me, 0);
+		OnPath(Ai(0), 1);
+		OnPath(Ai(1), 15);
+		OnPath(Ai(2), 15);
+		Assert.Same(Ai(0), CarsManager.Instance.GetFirstCar());
+		Fire(PropType.SeekerMissile);
 		Fresh.Do("wait 0.5");
-		Put(Ai(0), Me, 12);
-		Put(Ai(1), Me, -6);
-		Put(Ai(2), Me, -12);
+		Assert.True(T(Ai(0)).isDead);
+		Assert.False(T(Ai(0)).character.activeSelf);
+		Assert.False(Ai(0).GetComponent<AIPlayer>().enabled);
+		Fresh.Do("wait 2");
+		Assert.False(T(Ai(0)).isDead);
+		Assert.True(T(Ai(0)).character.activeSelf);
+		Assert.True(Ai(0).GetComponent<AIPlayer>().enabled);
+
+		// The simple missile hits the car straight ahead.
+		Put(Ai(0), Me, 8);
 		Fire(PropType.SimpleMissile);
 		Fresh.Do("wait 0.3");
 		Assert.True(T(Ai(0)).isDead);
-		Assert.False(T(Ai(0)).character.activeSelf);
-		Fresh.Do("wait 3");
-		Assert.False(T(Ai(0)).isDead);
 
-		Put(Ai(1), Me, 25);
-		Fresh.Do("wait 0.3");
-		GameObject lead = CarsManager.Instance.GetFirstCar();
-		Fire(PropType.SeekerMissile);
-		SeekerMissile sm = (SeekerMissile)UnityEngine.Object.FindObjectOfType(typeof(SeekerMissile));
-		Console.WriteLine("DBG lead " + lead.name + " " + lead.transform.position + " me " + Me.transform.position + " " + string.Join(",", CarsManager.Instance.ranks) + " target " + sm.target);
-		for (int i = 0; i < 10; i++) { Fresh.Do("wait 0.1"); Console.WriteLine("DBG " + (sm ? sm.transform.position.ToString() : "gone") + " lead " + lead.transform.position + " " + T(lead).isDead + " " + T(Ai(0)).isDead + T(Ai(1)).isDead + T(Ai(2)).isDead); }
-		Assert.True(T(lead).isDead);
-
-		GameObject front = CarsManager.Instance.GetFrontCar(Me);
+		// UFO: the car just ahead turns stealthy and slows for 5 s.
+		OnPath(Me, 4);
+		OnPath(Ai(1), 2);
+		OnPath(Ai(2), 5);
 		Fire(PropType.UFO);
-		Assert.True(P(front).isOnUFO);
-		Assert.Equal(Stealth, Layer(front));
-		Fresh.Do("wait 5.1");
-		Assert.Equal(CarLayer, Layer(front));
-
-		Put(Ai(1), Me, 10);
-		Put(Ai(2), Me, 30);
-		Fire(PropType.Lightning);
-		Assert.Equal(Stealth, Layer(Ai(1)));
+		Assert.True(P(Ai(2)).isOnUFO);
+		Assert.Equal(Stealth, Layer(Ai(2)));
+		Fresh.Do("wait 1");
+		Assert.True(Ai(2).GetComponent<CarDynamics>().speed < 0.35f * Ai(2).GetComponent<Drivetrain>().maxSpeed);
+		Fresh.Do("wait 4.1");
+		Assert.False(P(Ai(2)).isOnUFO);
 		Assert.Equal(CarLayer, Layer(Ai(2)));
 
-		Fire(PropType.ink);
-		Fresh.Do("wait 0.1");
-		foreach (GameObject car in CarsManager.Instance.GetFrontAllCars(Me))
-			Assert.Equal(0, car.GetComponent<CarController>().steering);
+		// Lightning: every car within 20 m.
+		OnPath(Me, 9);
+		Put(Ai(1), Me, 10);
+		Put(Ai(0), Me, -30);
+		Fire(PropType.Lightning);
+		Assert.Equal(Stealth, Layer(Ai(1)));
+		Assert.Equal(CarLayer, Layer(Ai(0)));
 
-		Put(Me, Ai(2), 10);
-		Fresh.Do("tilt -0.3", "wait 0.2");
-		AiUses(Ai(1), PropType.Charm);
+		// Ink from the player: the cars ahead lose their steering.
+		Fire(PropType.ink);
+		Fresh.Do("wait 0.5");
+		Assert.Equal(0, Ai(1).GetComponent<CarController>().steering);
+		Assert.NotEqual(0, Ai(0).GetComponent<CarController>().steering);
+
+		// From a car behind: charm mirrors the player's steering, ink covers the screen, 5 s each.
+		OnPath(Me, 8);
+		OnPath(Ai(2), 6);
+		Fresh.Do("tilt -0.3", "wait 0.1");
+		AiUses(Ai(2), PropType.Charm);
+		AiUses(Ai(2), PropType.ink);
 		Fresh.Do("wait 0.1");
 		Assert.Equal(0.3f, Me.GetComponent<CarController>().steering, 3);
-		AiUses(Ai(1), PropType.ink);
 		Assert.True(Fresh.Shown("Ink(Clone)"));
-		Fresh.Do("wait 5.1");
-		Assert.False(Fresh.Shown("Ink(Clone)"));
+		Fresh.Do("wait 5");
 		Assert.Equal(-0.3f, Me.GetComponent<CarController>().steering, 3);
+		Assert.False(Fresh.Shown("Ink(Clone)"));
 	}
 
 	[Fact]
 	public void ShieldsBalloonsAndTrapsTakeOneHit() {
 		Race();
-		Console.WriteLine("R1 " + UnityEngine.Random.seed + " " + Time.time);
 		Go();
-		Console.WriteLine("R2 " + Time.time + " " + Me.transform.position+ " " + Ai(0).transform.position);
 		Fresh.Do("wait 0.5");
 		Fire(PropType.Shield);
 		Put(Ai(0), Me, -8);
@@ -234,6 +260,7 @@ public class PropTests {
 		Fresh.Do("wait 0.3");
 		Assert.False(T(Me).isDead);
 		Assert.False(P(Me).isShield);
+		Assert.True(Message().toYou.enabled);
 
 		Fire(PropType.balloon);
 		Assert.NotNull(Me.GetComponentInChildren<Balloon>());
@@ -247,26 +274,32 @@ public class PropTests {
 		Mine mine = (Mine)UnityEngine.Object.FindObjectOfType(typeof(Mine));
 		Fresh.Do("wait 0.3");
 		Assert.False(T(Me).isDead);
-		Put(Ai(1), mine.gameObject, 0);
+		Ai(1).transform.position = mine.transform.position;
 		Fresh.Do("wait 0.1");
 		Assert.True(T(Ai(1)).isDead);
 
 		Fire(PropType.banana);
 		Banana banana = (Banana)UnityEngine.Object.FindObjectOfType(typeof(Banana));
-		Put(Ai(2), banana.gameObject, 0);
+		Ai(2).transform.position = banana.transform.position;
 		Fresh.Do("wait 0.1");
 		Assert.True(Ai(2).GetComponent<Axles>().allWheels.All(w => w.banana));
 		Fresh.Do("wait 3");
 		Assert.DoesNotContain(Ai(2).GetComponent<Axles>().allWheels, w => w.banana);
 
-		Vector3 behind = Me.transform.TransformPoint(new Vector3(0, 0, -2));
-		Fire(PropType.roadBlock);
-		BoxColliderTrigger block = (BoxColliderTrigger)UnityEngine.Object.FindObjectOfType(typeof(BoxColliderTrigger));
-		Assert.True(Vector3.Distance(new Vector3(behind.x, 0, behind.z), block.transform.position) < 0.5f);
+		// A road block dropped 2 m behind a car ahead slows the player once.
+		Put(Ai(0), Me, 10);
+		AiUses(Ai(0), PropType.roadBlock);
+		GameObject block = ((BoxColliderTrigger)UnityEngine.Object.FindObjectOfType(typeof(BoxColliderTrigger))).gameObject;
+		float v = 0;
+		while (block.activeSelf && Time.time < 30) {
+			v = Me.rigidbody.velocity.magnitude;
+			Fresh.Do("wait 0.02");
+		}
+		Assert.True(Me.rigidbody.velocity.magnitude < 0.85f * v);
 
-		Console.WriteLine("R3 " + Time.time + " " + Me.transform.position+ " " + Ai(0).transform.position);
+		// The robber swaps the held prop for a random one.
 		P(Me).OnGetProp(PropType.robber, 1);
 		Fresh.Do("click Prop");
-		Console.WriteLine("robber " + P(Me).currentProp);
+		Assert.Equal(PropType.SpeedUpItem, P(Me).currentProp);
 	}
 }
