@@ -68,7 +68,7 @@ public static class Scenes {
 		finish.transform.position = Vector3.Lerp(Point(Points - 2), Point(Points - 1), 0.75f);
 		BoxCollider line = finish.AddComponent<BoxCollider>();
 		line.isTrigger = true;
-		line.size = new Vector3(2, 10, 24);
+		line.size = new Vector3(2, 10, 40);
 		finish.AddComponent<FinishZone>();
 
 		// Prop points: separate roots, inactive until PropPointsManager shows them.
