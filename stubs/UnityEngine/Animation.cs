@@ -59,13 +59,6 @@ namespace UnityEngine {
 			if (s != null) s.t = 0;
 		}
 
-		public void Stop() {
-			Sync();
-			foreach (AnimationState s in States) s.Stop();
-		}
-
-		public void Stop(string name) { this[name]?.Stop(); }
-
 		public void Sample() { }
 
 		public IEnumerator GetEnumerator() {

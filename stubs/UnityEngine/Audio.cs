@@ -12,8 +12,6 @@ namespace UnityEngine {
 		public AudioClip clip;
 		public bool loop;
 		public bool playOnAwake = true;
-		public bool mute;
-		public float volume = 1f;
 		bool playing;
 		float start;
 

@@ -5,7 +5,6 @@ namespace UnityEngine {
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public float depth;
-		public int cullingMask = -1;
 		public Rect rect = new Rect(0, 0, 1, 1);
 
 		// The first enabled camera on an active object tagged "MainCamera".

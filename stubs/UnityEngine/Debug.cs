@@ -7,7 +7,6 @@ namespace UnityEngine {
 		public static void LogWarning(object message, Object context = null) { Write("Warning: ", message); }
 		public static void LogError(object message, Object context = null) { Write("Error: ", message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color = default) { }
 
 		static void Write(string prefix, object message) {
 			Console.Out.WriteLine(prefix + (message == null ? "Null" : message.ToString()));

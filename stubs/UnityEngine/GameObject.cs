@@ -119,8 +119,5 @@ namespace UnityEngine {
 				if (go.activeInHierarchy && go.tag == tag) return go;
 			return null;
 		}
-		public static GameObject[] FindGameObjectsWithTag(string tag) {
-			return Engine.SceneObjects().Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
-		}
 	}
 }

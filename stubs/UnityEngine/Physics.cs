@@ -30,7 +30,7 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component {
 		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity = true;
+		public bool isKinematic;
 		public float mass = 1, drag, angularDrag = 0.05f;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }

@@ -85,8 +85,6 @@ namespace UnityEngine {
 			File.WriteAllText(file, JsonSerializer.Serialize(values, new JsonSerializerOptions { WriteIndented = true }));
 		}
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
-		public static void DeleteAll() { values.Clear(); }
 		static T Get<T>(string key, T def) { object v; return values.TryGetValue(key, out v) && v is T ? (T)v : def; }
 		public static int GetInt(string key, int def = 0) { return Get(key, def); }
 		public static float GetFloat(string key, float def = 0) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : Get(key, def); }

@@ -28,8 +28,6 @@ namespace UnityEngine {
 			if (p != null) p.children.Add(this);
 		}
 		public Transform root { get { return parentTr == null ? this : parentTr.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 position {
@@ -58,7 +56,6 @@ namespace UnityEngine {
 		}
 		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self) { Rotate(Quaternion.Euler(eulers), relativeTo); }
 		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) { Rotate(Quaternion.Euler(x, y, z), relativeTo); }
@@ -83,9 +80,5 @@ namespace UnityEngine {
 			return t;
 		}
 		public Transform FindChild(string path) { return Find(path); }
-		public bool IsChildOf(Transform p) {
-			for (Transform t = this; t != null; t = t.parentTr) if (t == p) return true;
-			return false;
-		}
 	}
 }
