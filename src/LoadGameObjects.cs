@@ -127,6 +127,7 @@ public class LoadGameObjects : MonoBehaviour {
 		
 		// The file is named after the loaded scene.
 		filePath = Path.Combine(Application.streamingAssetsPath, Application.loadedLevelName) ;	
+		StartCoroutine(androidRead());
 
 	}
 	
