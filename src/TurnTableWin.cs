@@ -75,6 +75,7 @@ public class TurnTableWin : WindowBase {
 			else {
 				turnTableItem[i].num = nums[i];
 			}
+			turnTableItem[i].ShowReward();
 		}
 	}
 	

@@ -157,6 +157,13 @@ public class ShopTests {
 				Assert.Equal(num, PlayerData.GetDropNum(int.Parse(item.ToString().Substring(4))));
 			Fresh.Do("click GetObjectOk");
 		}
+		// Reopened with Car05 owned, its slot is 500 gems, and they are paid.
+		Fresh.Do("click CloseTurnTable", "click TurnTable");
+		Assert.Equal(GameItem.Gems, slots[13].gameitem);
+		int gems = PlayerData.Gem - PlayerData.TurnTablePrice;
+		UnityEngine.Random.seed = CarSeed();
+		Fresh.Do("click Spin", "wait 12");
+		Assert.Equal(gems + 500, PlayerData.Gem);
 	}
 
 	// A seed whose roll lands in Car05's 0.1 at the end of the table.
