@@ -12,7 +12,6 @@ using System.Text.Json;
 namespace UnityEngine {
 	public static class Resources {
 		public static Object Load(string path) { return Prefab.Load(path); }
-		public static Object Load(string path, Type type) { Object o = Prefab.Load(path); return type.IsInstanceOfType(o) ? o : null; }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1 }; }
 	}
 

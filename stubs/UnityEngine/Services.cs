@@ -31,7 +31,6 @@ namespace UnityEngine {
 		public static void LoadLevel(int index) { Engine.LoadLevel(index); }
 		public static void LoadLevel(string name) { Engine.LoadLevel(Engine.SceneIndex(name)); }
 		public static AsyncOperation LoadLevelAsync(int index) { return Engine.LoadLevel(index); }
-		public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadLevel(Engine.SceneIndex(name)); }
 		public static void Quit() {
 			foreach (GameObject go in Engine.SceneObjects().ToArray()) Engine.Send(go, "OnApplicationQuit", null);
 			PlayerPrefs.Save();
