@@ -31,13 +31,15 @@ public static class Fresh {
 	}
 
 	/// <summary>A fresh start past the tutorial and the title's splash, then the level's race loaded through
-	/// the Loading scene, as LevelInfoWin.GameStart does.</summary>
-	public static void Race(int level) {
+	/// the Loading scene, as LevelInfoWin.GameStart does, with Random seeded after GameData's clock seed.</summary>
+	public static void Race(int level, int seed, ControlType control) {
 		Start();
+		PlayerData.controlType = control;
 		Do("wait 4");
 		PlayerPrefs.SetInt("PlayerTutorialState", (int)PlayerTutorialState.Finished);
 		GlobalData.SelectedLevel = level;
 		SceneManager.MoveToGameScene(GameData.Instance.GetLevelScene(level));
+		UnityEngine.Random.seed = seed;
 		Do("wait 0.2");
 	}
 

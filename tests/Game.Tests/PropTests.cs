@@ -14,14 +14,7 @@ public class PropTests {
 
 	// Level 2 loaded after PlayWin, as a player reaches it; Go comes 4.2 s in, then the start-prop picker.
 	static void Race(bool tilt = false) {
-		Fresh.Start();
-		if (tilt) PlayerData.controlType = ControlType.Acceleration;
-		Fresh.Do("wait 3.5");
-		PlayerPrefs.SetInt("PlayerTutorialState", (int)PlayerTutorialState.Finished);
-		GlobalData.SelectedLevel = 2;
-		SceneManager.MoveToGameScene(Singleton<GameData>.Instance.GetLevelScene(2));
-		UnityEngine.Random.seed = 7; // after GameData's Awake, which seeds it from the clock
-		Fresh.Do("wait 0.2");
+		Fresh.Race(2, 7, tilt ? ControlType.Acceleration : ControlType.Touch);
 	}
 
 	static void Go(string button = "Continue") {

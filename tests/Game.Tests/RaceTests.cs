@@ -13,14 +13,8 @@ public class RaceTests {
 
 	// The level's race after PlayWin, seeded after GameData's clock seed; the intro dialog, then the start-prop picker skipped.
 	static void Race(int level, string line = null, ControlType control = ControlType.Acceleration) {
-		Fresh.Start();
-		PlayerData.controlType = control;
-		Fresh.Do("wait 4");
-		PlayerPrefs.SetInt("PlayerTutorialState", (int)PlayerTutorialState.Finished);
-		GlobalData.SelectedLevel = level;
-		SceneManager.MoveToGameScene(GameData.Instance.GetLevelScene(level));
-		UnityEngine.Random.seed = 2;
-		Fresh.Do("wait 1.8");
+		Fresh.Race(level, 2, control);
+		Fresh.Do("wait 1.6");
 		if (line != null) {
 			Assert.Equal(0, Time.timeScale);
 			Assert.Equal(line, Text("Content"));
