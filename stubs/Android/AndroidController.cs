@@ -6,7 +6,12 @@ public static class AndroidController {
 	const string CoinKey = "Android.Coin", GemKey = "Android.Gem", DayKey = "Android.LastDay";
 	static bool inited, billing;
 
-	public static void init () { inited = true; }
+	// The day the app is first started is the first day.
+	public static void init () {
+		inited = true;
+		if (PlayerPrefs.GetString (DayKey, "") == "")
+			PlayerPrefs.SetString (DayKey, DateTime.Now.ToString ("yyyy-MM-dd"));
+	}
 	public static void StartBilling () { billing = inited; }
 	public static void EndBilling () { billing = false; }
 
@@ -32,14 +37,15 @@ public static class AndroidController {
 	public static bool isFullScreenSmallShowing () { return false; }
 	public static void showExitSmall () { }
 	public static void hideExitSmall () { }
-	public static void showMoreGames () { }
-	public static void Rating () { }
+	public static void showMoreGames () { Debug.Log ("Android: more games"); }
+	public static void Rating () { Debug.Log ("Android: rating"); }
 
 	public static void SetAlarm (int energyMin, int luckyMin, int saleMin) {
 		Debug.Log ("Android: alarms in minutes: energy " + energyMin + ", lucky " + luckyMin + ", sale " + saleMin);
 	}
 
-	public static bool IsConnectServer () { return false; }
+	// The device is online.
+	public static bool IsConnectServer () { return true; }
 
 	// True on the first ask of each calendar day.
 	public static bool IsANewDay () {

@@ -57,7 +57,7 @@ public class MenuTests {
 
 	[Fact]
 	public void MainMenuButtonsOpenTheirScreensAndTheTopBarShowsTheWallet() {
-		Menu(() => { EncryptedPlayerPrefs.SetInt("allStars", 7); SetEnergy(3, 20.5); });
+		Menu(() => { EncryptedPlayerPrefs.SetInt("allStars", 7); SetEnergy(3, 20.5); PlayerData.Rate(); });
 		HeadWin head = Win<HeadWin>(WindowName.Head);
 		Assert.Equal(new[] { "1000", "1000", "7", "3" }, new[] { head.coinNum.text, head.gemNum.text, head.starNum.text, head.lifeNum.text });
 		Assert.True(head.EnergyTimeLeft.enabled);
@@ -205,6 +205,14 @@ public class MenuTests {
 		Assert.False(Open(WindowName.PopupWin));
 		Assert.True(Open(WindowName.TurnTableWin));
 		Assert.Equal(LayerMask.NameToLayer(LayerName.Popup2Layer), Win<TurnTableWin>(WindowName.TurnTableWin).gameObject.layer);
+		// The first level list asks once for a rating.
+		Fresh.Do("click CloseTurnTable", "key Escape", "click Mission");
+		Assert.Equal(PopWinContent.Rate, PopupWin.contentType);
+		Fresh.Do("click Yes");
+		Assert.False(Open(WindowName.PopupWin));
+		Assert.True(PlayerData.HasShowRate());
+		Fresh.Do("key Escape", "click Mission");
+		Assert.False(Open(WindowName.PopupWin));
 	}
 
 	[Fact]

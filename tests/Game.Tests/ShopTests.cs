@@ -126,6 +126,12 @@ public class ShopTests {
 
 		Fresh.Start(prefs);
 		Fresh.Do("wait 4");
+		Assert.False(Fresh.Shown("Spin"));
+		Fresh.Do("quit");
+
+		Fresh.Start(prefs);
+		PlayerPrefs.SetString("Android.LastDay", DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"));
+		Fresh.Do("wait 4");
 		Assert.True(Fresh.Shown("Spin") && Win<TurnTableWin>(WindowName.TurnTableWin).turntableBuyBt.free.enabled);
 		Assert.Equal(995, PlayerData.Gem);
 		File.Delete(prefs);
