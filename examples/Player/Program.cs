@@ -50,6 +50,11 @@ public static class Program {
 			} else
 				Console.WriteLine("unknown key " + arg);
 			break;
+		case "drag":
+			int space = arg.LastIndexOf(' ');
+			if (space > 0 && Target(arg.Substring(0, space)) is GameObject d)
+				Drag(d, Number(arg.Substring(space + 1)));
+			break;
 		case "tilt":
 			Input.acceleration = new Vector3(Number(arg), 0, 0);
 			break;
@@ -67,6 +72,21 @@ public static class Program {
 			break;
 		}
 		return !Engine.QuitRequested;
+	}
+
+	// As NGUI sends a horizontal drag: press, drag start, the move spread over DragFrames frames, drag end, release.
+	const int DragFrames = 10;
+
+	static void Drag(GameObject go, float dx) {
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnDragStart", null, SendMessageOptions.DontRequireReceiver);
+		for (int i = 0; i < DragFrames; i++) {
+			go.SendMessage("OnDrag", new Vector2(dx / DragFrames, 0), SendMessageOptions.DontRequireReceiver);
+			Engine.Step();
+		}
+		go.SendMessage("OnDragEnd", null, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		Engine.Step();
 	}
 
 	static float Number(string s) {
@@ -139,7 +159,8 @@ public static class Program {
 	static bool Clickable(GameObject go) {
 		Collider col = go.GetComponent<Collider>();
 		UIButton button = go.GetComponent<UIButton>();
-		if (col == null || !col.enabled || (button != null && (!button.enabled || !button.isEnabled)))
+		Renderer drawn = go.GetComponent<Renderer>();
+		if (col == null || !col.enabled || (button != null && (!button.enabled || !button.isEnabled)) || (drawn != null && !drawn.enabled))
 			return false;
 		foreach (Component c in go.GetComponents<Component>())
 			if (c is UIButtonMessage || c is UIEventListener || c is UIButton || HasOnClick(c.GetType()))

@@ -23,6 +23,13 @@ public static class Scenes {
 		cam.AddComponent<Camera>();
 		cam.AddComponent<UICameraController>();
 		new GameObject("UI3dScene").AddComponent<UI3dScene>();
+
+		// The 3D sale gift: a scene root, since RotationGift hides transform.root.
+		GameObject gift = new GameObject("SaleGift");
+		gift.AddComponent<Renderer>();
+		gift.AddComponent<BoxCollider>();
+		gift.AddComponent<RotationGift>();
+		gift.AddComponent<SaleGiftClick>();
 	}
 
 	// Waypoint i of the loop, driven counter-clockwise; the last segment (14 -> 15) runs along +x.

@@ -118,7 +118,12 @@ public class MenuTests {
 		PageView view = UIManager.Instance.currentWin.GetComponentInChildren<PageView>();
 		Assert.Equal(1, view.currentPageIdx);
 		Assert.True(Fresh.Shown("Left") && Fresh.Shown("Right"));
-		Fresh.Do("click Left", "wait 1");
+		// A long drag pages, a short slow one springs back.
+		Fresh.Do("drag LevelPage(Clone) -300", "wait 1");
+		Assert.Equal(2, view.nearestPage);
+		Fresh.Do("drag LevelPage(Clone) 60", "wait 1");
+		Assert.Equal(2, view.nearestPage);
+		Fresh.Do("click Left", "click Left", "wait 1");
 		Assert.Equal(0, view.nearestPage);
 		Assert.False(Fresh.Shown("Left"));
 		// Eight stars open levels 0-5; level 6 needs ten.

@@ -33,15 +33,22 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void SaleSellsTheBundleAndLunelOnceFor78Gems() {
-		MainMenu();
+	public void TheGiftOpensTheSaleThatSellsTheBundleAndLunelOnceFor78Gems() {
+		Fresh.Start();
+		PlayerPrefs.SetInt("PlayerTutorialState", (int)PlayerTutorialState.Finished);
+		Fresh.Do("wait 4", "click SaleGift");
+		Assert.True(Fresh.Shown("BuySale"));
+		Fresh.Do("key Escape", "click Play");
+		Assert.StartsWith("47:59:", GameObject.Find("SaleTime").GetComponent<UILabel>().text);
 		Fresh.Do("click Gift", "click BuySale");
 		Assert.Equal(922, PlayerData.Gem);
 		Assert.Equal(new[] { 2, 2, 1, 1 }, new[] { PropType.Shield, PropType.SeekerMissile, PropType.InvincibleSpeedUp, PropType.ink }.Select(PlayerData.GetStartProp));
 		Assert.True(PlayerData.HasBuyCharacter(CharacterName.Lunel) && PlayerData.HasBuySale);
-		Fresh.Do("click GetSaleOk", "click Gift");
-		Assert.False(Fresh.Shown("BuySale"));
-		Assert.Equal(922, PlayerData.Gem);
+		Fresh.Do("click GetSaleOk", "wait 0.1");
+		Assert.False(Fresh.Shown("Gift"));
+		Fresh.Do("key Escape");
+		Assert.Equal(WindowName.PlayWin, Fresh.Current);
+		Assert.False(Fresh.Shown("SaleGift"));
 	}
 
 	[Fact]
