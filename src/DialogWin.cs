@@ -191,6 +191,7 @@ public class DialogWin : WindowBase
                 SceneManager.MoveToGameScene(Singleton<GameData>.Instance.GetLevelScene(GlobalData.SelectedLevel));
                 break;
             case TutorialShowType.ShowStartProp:
+                bgButton.enabled = false;
                 UIManager.Instance.TutorialShowStartProp();
                 break;
             case TutorialShowType.ShowBossLine:

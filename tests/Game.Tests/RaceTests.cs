@@ -190,6 +190,8 @@ public class RaceTests {
 		Assert.Equal(1, GlobalData.SelectedLevel);
 		Assert.Equal(TutorialData.lines3[0], Text("Content"));
 		Fresh.Do("click DialogContinue", "wait 1", "click DialogContinue", "wait 6", "click DialogContinue", "wait 1");
+		// Taps on the background leave the free prop waiting.
+		Fresh.Do("click DialogContinue", "wait 1", "click DialogContinue", "wait 1");
 		Assert.Equal(0, Time.timeScale);
 		Fresh.Do("click StartShield", "wait 1", "click DialogContinue");
 		Assert.True(Me.propsController.isShield);
