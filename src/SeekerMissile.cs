@@ -49,6 +49,7 @@ public class SeekerMissile : SimpleMissile {
 		{
 			enableRayCast = true;
 			base.Move();
+			dir = myTransform.forward;
 		}
 	}
 	

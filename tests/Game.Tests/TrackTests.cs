@@ -1,0 +1,56 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The track's parts in a race scene, and the seeker and the free-prop step of the tutorial.
+public class TrackTests {
+	static GameObject Me { get { return CarsManager.Instance.GetUserCar(); } }
+	static CarTools T(GameObject car) { return car.GetComponent<CarTools>(); }
+	static Vector3 Wp(int i) { Vector3 p; WayPointsMgr.Instance.GetPosition(i % 16, out p); return p; }
+
+	// The level's race after its intro line, the start-prop picker skipped.
+	static void Race(int level, bool line = false) {
+		Fresh.Race(level, 2, ControlType.Touch);
+		Fresh.Do("wait 1.6");
+		if (line) Fresh.Do("click DialogContinue");
+		Fresh.Do("wait 4", "click Continue");
+	}
+
+	// Puts a car at waypoint i (and a fraction f on), heading for the next one.
+	static void OnPath(GameObject car, int i, float f = 0) {
+		car.transform.position = Vector3.Lerp(Wp(i), Wp(i + 1), f);
+		car.transform.rotation = Quaternion.LookRotation(Wp(i + 1) - Wp(i));
+		T(car).curIdx = (i + 1) % 16;
+	}
+
+	// Drives the player's car along a line, 0.3 m a frame.
+	static void Drive(Vector3 from, Vector3 to) {
+		Me.transform.rotation = Quaternion.LookRotation(to - from);
+		for (float d = 0; d < Vector3.Distance(from, to) && !T(Me).finished; d += 0.3f) {
+			Me.transform.position = from + (to - from).normalized * d;
+			Fresh.Do("wait 0.02");
+		}
+	}
+
+	[Fact]
+	public void AOneLapCoinLevelCanTakeEveryCoin() {
+		Race(5, true);
+		Vector3 at = Me.transform.position;
+		for (int i = 0; i < 16; i++) { Drive(at, Wp(i)); at = Wp(i); }
+		Assert.True(T(Me).finished);
+		Assert.Equal(8, GameManager.Instance.GetRecord().First(r => r != null && r.isUser).ext);
+	}
+
+	[Fact]
+	public void ASeekerFollowsTheTrackThenHomesOnTheLeaderAhead() {
+		Race(2);
+		GameObject leader = CarsManager.Instance.GetCarByIdx(0);
+		OnPath(Me, 3);
+		OnPath(leader, 4, 0.6f);
+		foreach (int i in new[] { 1, 2 }) OnPath(CarsManager.Instance.GetCarByIdx(i), 2);
+		Me.GetComponent<PropsController>().OnGetProp(PropType.SeekerMissile, 1);
+		Fresh.Do("click Prop", "wait 1");
+		Assert.True(T(leader).isDead);
+	}
+}
