@@ -86,6 +86,23 @@ public static class Scenes {
 		}
 		new GameObject("PropPointsManager").AddComponent<PropPointsManager>().path1Points = props;
 
+		// Level 0's own finish across the track (8 m), just before the line so it finishes the car first; both hide on other levels.
+		Trigger(new GameObject("TutorialFinishZone"), Vector3.Lerp(Point(Points - 2), Point(Points - 1), 0.65f), new Vector3(2, 10, 8))
+			.AddComponent<TutorialFinishZone>();
+		Child(finish, "FinishFlag", finish.transform.position).AddComponent<FinishFlag>();
+
+		// Off the AI's line, 6 m outside the ends: a portal pad by segment 11 -> 12 that sends the car on to segment 13 -> 14.
+		Portal portal = Trigger(new GameObject("Portal"), Beside(11, 6), new Vector3(3, 2, 3)).AddComponent<Portal>();
+		portal.destPos = (Point(13) + Point(14)) / 2;
+		portal.destEulerAngle = Quaternion.LookRotation(Point(14) - Point(13)).eulerAngles;
+		// A shortcut across the infield: a strip near the west end that moves the player's car on to waypoint 11.
+		Trigger(new GameObject("CutPath"), new Vector3(-45, 0, 0), new Vector3(2, 4, 30)).AddComponent<CutPath>().target = 11;
+		// Breakables: a gift box by segment 1 -> 2, a tree (its trunk the trigger) by segment 3 -> 4.
+		Trigger(new GameObject("GiftBox"), Beside(1, 6), new Vector3(1.5f, 2, 1.5f)).AddComponent<GiftColliderTrigger>();
+		GameObject tree = new GameObject("Tree");
+		tree.transform.position = Beside(3, 6);
+		Trigger(Child(tree, "Trunk", tree.transform.position), tree.transform.position, new Vector3(1, 4, 1)).AddComponent<TreeColliderTrigger>();
+
 		new GameObject("LoadGameObjects").AddComponent<LoadGameObjects>();
 
 		GameObject cam = new GameObject("Main Camera");
@@ -96,6 +113,19 @@ public static class Scenes {
 		cam.AddComponent<CarCameras>();
 		cam.AddComponent<FastBlur>();
 		cam.AddComponent<_MotionBlur_2>().shader = new Shader();
+	}
+
+	// The middle of segment i -> i+1, moved sideways (to the outside when positive).
+	static Vector3 Beside(int i, float outward) {
+		return (Point(i) + Point(i + 1)) / 2 + Quaternion.LookRotation(Point(i + 1) - Point(i)) * Vector3.right * outward;
+	}
+
+	static GameObject Trigger(GameObject go, Vector3 position, Vector3 size) {
+		go.transform.position = position;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = size;
+		return go;
 	}
 
 	static GameObject Child(GameObject parent, string name, Vector3 position) {

@@ -53,4 +53,42 @@ public class TrackTests {
 		Fresh.Do("click Prop", "wait 1");
 		Assert.True(T(leader).isDead);
 	}
+
+	// Steps until the object hides; the car's speed then is below the given share of the speed just before.
+	static void HitSlows(GameObject thing, float share) {
+		Vector3 at = thing.GetComponentInChildren<Collider>().transform.position;
+		Me.transform.rotation = Quaternion.LookRotation(new Vector3(at.x, 0, at.z) - Me.transform.position);
+		float v = 0;
+		while (thing.activeSelf && Time.time < 60) {
+			v = Me.rigidbody.velocity.magnitude;
+			Fresh.Do("wait 0.02");
+		}
+		Assert.True(Me.rigidbody.velocity.magnitude < share * v);
+	}
+
+	[Fact]
+	public void PortalShortcutAndBreakablesActOnThePlayersCar() {
+		Race(2);
+		Assert.False(Fresh.Shown("TutorialFinishZone"));
+		Assert.False(Fresh.Shown("FinishFlag"));
+		Portal portal = (Portal)UnityEngine.Object.FindObjectOfType(typeof(Portal));
+		Me.transform.position = portal.transform.position;
+		Fresh.Do("wait 0.04");
+		Assert.True(Vector3.Distance(portal.destPos, Me.transform.position) < 2);
+		Assert.True(Vector3.Dot(Wp(14) - Wp(13), Me.transform.forward) > 0.99f * Vector3.Distance(Wp(14), Wp(13)));
+
+		// The shortcut moves the player on to waypoint 11, and the lap still counts at the line.
+		T(Me).curIdx = 4;
+		Drive(new Vector3(-35, 0, 0), new Vector3(-50, 0, 0));
+		Assert.Equal(11, T(Me).curIdx);
+		Vector3 at = Me.transform.position;
+		for (int i = 11; i < 16; i++) { Drive(at, Wp(i)); at = Wp(i); }
+		Assert.Equal(1, T(Me).round);
+
+		foreach (string name in new[] { "GiftBox", "Tree" }) {
+			GameObject thing = GameObject.Find(name);
+			Me.transform.position = thing.transform.position - (thing.transform.position - Me.transform.position).normalized * 8;
+			HitSlows(thing, name == "Tree" ? 0.75f : 0.95f);
+		}
+	}
 }
