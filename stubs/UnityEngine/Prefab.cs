@@ -198,7 +198,7 @@ namespace UnityEngine {
 			if (from is Behaviour) ((Behaviour)to).enabled = ((Behaviour)from).enabled;
 		}
 		static bool CanCopy(Type t) {
-			if (t.IsArray) return CanCopy(t.GetElementType());
+			if (t.IsArray) return t.GetArrayRank() == 1 && CanCopy(t.GetElementType());
 			if (IsList(t)) return CanCopy(t.GetGenericArguments()[0]);
 			return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || IsSerializableClass(t);
 		}

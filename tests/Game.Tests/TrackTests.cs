@@ -91,4 +91,20 @@ public class TrackTests {
 			HitSlows(thing, name == "Tree" ? 0.75f : 0.95f);
 		}
 	}
+
+	// The map is 80 x 60 at 2 m a unit, centred on the oval: each car's marker stands where the car is, the player's turned with it.
+	[Fact]
+	public void TheMapsMarkersFollowTheCarsAndThePlayersTurnsWithIt() {
+		Race(2);
+		Fresh.Do("wait 3");
+		Transform[] marks = GameObject.Find("Map").transform.Cast<Transform>().ToArray();
+		GameObject[] cars = CarsManager.Instance.carsGameObject.Where(c => c != null).ToArray();
+		Assert.Equal(cars.Length, marks.Length);
+		for (int i = 0; i < cars.Length; i++) {
+			Vector3 p = cars[i].transform.position;
+			Assert.True(Vector3.Distance(new Vector3(p.x / 2, p.z / 2, 0), marks[i].localPosition) < 1.5f);
+		}
+		Assert.Equal("MapPlayer(Clone)", marks[cars.Length - 1].name);
+		Assert.Equal(180 - Me.transform.eulerAngles.y, marks[cars.Length - 1].localEulerAngles.z, 0);
+	}
 }
