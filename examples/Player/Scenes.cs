@@ -98,6 +98,14 @@ public static class Scenes {
 			.AddComponent<TutorialFinishZone>();
 		Child(finish, "FinishFlag", finish.transform.position).AddComponent<FinishFlag>();
 
+		// Bounds: trigger boxes round the outside of the oval, 25 m out.
+		GameObject bounds = new GameObject("Bounds");
+		for (int i = 0; i < 2 * Points; i++) {
+			float a = (-56.25f + i * 180f / Points) * Mathf.Deg2Rad;
+			Vector3 at = new Vector3((HalfX + 25) * Mathf.Cos(a), 0, (HalfZ + 25) * Mathf.Sin(a));
+			Trigger(Child(bounds, "Bound" + i, at), at, new Vector3(14, 4, 14)).AddComponent<Bound>();
+		}
+
 		// Off the AI's line, 6 m outside the ends: a portal pad by segment 11 -> 12 that sends the car on to segment 13 -> 14.
 		Portal portal = Trigger(new GameObject("Portal"), Beside(11, 6), new Vector3(3, 2, 3)).AddComponent<Portal>();
 		portal.destPos = (Point(13) + Point(14)) / 2;

@@ -13,8 +13,10 @@ public class PropTests {
 	const int Stealth = 10, CarLayer = 9;
 
 	// Level 2 loaded after PlayWin, as a player reaches it; Go comes 4.2 s in, then the start-prop picker.
+	// The bounds are off, so the player's car, driven straight on, is not pulled back onto the track.
 	static void Race(bool tilt = false) {
 		Fresh.Race(2, 7, tilt ? ControlType.Acceleration : ControlType.Touch);
+		GameObject.Find("Bounds").SetActive(false);
 	}
 
 	static void Go(string button = "Continue") {

@@ -178,12 +178,12 @@ public class RaceTests {
 		Fresh.Start();
 		Fresh.Do("wait 4", "click Play", "wait 3");
 		Assert.Equal(TutorialData.lines1[0], Text("Content"));
-		Fresh.Do("click DialogContinue", "click SetAcceleration", "wait 9");
+		Fresh.Do("click DialogContinue", "click SetAcceleration", "tilt -0.25", "wait 9");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(TutorialData.lines1[2], Text("Content"));
 		Fresh.Do("click DialogContinue", "click Back", "wait 1", "click DialogContinue", "click Brake", "wait 1");
 		Assert.Equal(TutorialData.lines1[4], Text("Content"));
-		Fresh.Do("click DialogContinue", "tilt -0.25");
+		Fresh.Do("click DialogContinue");
 		Assert.Equal(PlayerTutorialState.Level1, PlayerTutorialData.TutorialState);
 		ToReward(0);
 		Fresh.Do("click Next", "wait 3");

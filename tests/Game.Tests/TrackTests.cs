@@ -34,6 +34,19 @@ public class TrackTests {
 	}
 
 	[Fact]
+	public void ACarSteeredOffTheTrackIsPulledBackOntoThePath() {
+		Race(2);
+		OnPath(Me, 4, 0.5f);
+		Me.transform.rotation *= Quaternion.Euler(0, 90, 0);
+		while (!T(Me).isDead && Time.time < 30) Fresh.Do("wait 0.1");
+		Assert.Equal("out of bounds!", ((GameMessageShow)UnityEngine.Object.FindObjectOfType(typeof(GameMessageShow))).gameInfoLabel.text);
+		Vector3 dir, on;
+		WayPointsMgr.Instance.GetCurrentPathDir(T(Me).curIdx, out dir);
+		WayPointsMgr.Instance.GetNearestPointOnPath(T(Me).curIdx, Me.transform.position, out on);
+		Assert.True(Vector3.Dot(dir, Me.transform.forward) > 0.99f && Vector3.Distance(on, Me.transform.position) < 1);
+	}
+
+	[Fact]
 	public void AOneLapCoinLevelCanTakeEveryCoin() {
 		Race(5, true);
 		Vector3 at = Me.transform.position;
