@@ -102,6 +102,7 @@ public class TrackTests {
 			GameObject thing = GameObject.Find(name);
 			Me.transform.position = thing.transform.position - (thing.transform.position - Me.transform.position).normalized * 8;
 			HitSlows(thing, name == "Tree" ? 0.75f : 0.95f);
+			Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(DisableLater)), d => Vector3.Distance(((Component)d).transform.position, thing.transform.position) < 2);
 		}
 	}
 
