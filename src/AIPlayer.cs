@@ -288,6 +288,8 @@ public class AIPlayer : MonoBehaviour
 
         if (dist2Target < 2.0f)
         {
+            // The corner ends at its waypoint, so the next one measures its own length.
+            onCorner = false;
             // Recursion follows consecutive waypoints; it ends only once some waypoint is at least
             // 2 m away.
             MoveToNextPos(WayPointsMgr.Instance.NextIdx(idx));
@@ -547,8 +549,8 @@ public class AIPlayer : MonoBehaviour
     }
 
     /// <summary>
-    /// First call records the corner length from the previous to the current waypoint; later calls
-    /// steer harder as the car nears the target.
+    /// First call of a corner records its length from the previous to the current waypoint; later
+    /// calls steer harder as the car nears the target.
     /// </summary>
     public void OnCorner(int idx)
     {
@@ -565,13 +567,13 @@ public class AIPlayer : MonoBehaviour
         else
         {
             float sin = relativeTargetPos.x / dist2Target;
-            // Angle in degrees matches maxSteeringAngle; at or beyond it the car turns full lock
-            // while coasting.
+            // Angle in degrees matches maxSteeringAngle; at or beyond it, either way, the car turns
+            // full lock while coasting.
             float curveAngle = Mathf.Asin(sin) * Mathf.Rad2Deg;
             float curveDist = dist2Target / totalDist;
-            if (curveAngle >= maxSteeringAngle)
+            if (Mathf.Abs(curveAngle) >= maxSteeringAngle)
             {
-                steerInput = 1.0f;
+                steerInput = Mathf.Sign(sin);
                 throttleInput = 0;
                 brakeInput = 0;
             }

@@ -107,7 +107,7 @@ public class AnimationController : MonoBehaviour
     /// Pauses stepping while no camera sees the renderer.
     /// </summary>
     public void OnBecameVisible() {
-        enabled = true;
+        enabled = animationOrder.Length > 0;
     }
 
     public void OnBecameInvisible() {

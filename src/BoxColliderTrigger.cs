@@ -17,17 +17,17 @@ public class BoxColliderTrigger : MonoBehaviour {
 			GameObject brokenObj = BrokenManager.Instance.LoadBoxBroken();
 			brokenObj.transform.position = transform.position + new Vector3(0, 1 , 0);
 		}
+		other.attachedRigidbody.velocity *= speedDec;
 		if(isPlayer)
 		{
 			tools.OnHitObject(0.4f);
 		}else
 		{
-			// Each AI hit raises the stored factor by 30% up to 1, so 0.8 becomes 1.0 at once and
-			// later hits slow nothing.
+			// Each AI hit raises the stored factor by 30% up to 1 after it is applied, so a later
+			// hit slows less.
 			speedDec = Mathf.Clamp01(speedDec * 1.3f);
 		}
 		
-		other.attachedRigidbody.velocity *= speedDec;
 		// The box hides itself after the first car so it triggers once.
 		transform.gameObject.SetActiveRecursively(false);	
     }

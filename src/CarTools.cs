@@ -661,7 +661,7 @@ public class CarTools : MonoBehaviour {
 	{
 		Vector3 targetPos, dir;
 		WayPointsMgr.Instance.GetPosition(WayPointsMgr.Instance.PreIdx(curIdx), out targetPos);
-		WayPointsMgr.Instance.GetCurrentPathDir(WayPointsMgr.Instance.NextIdx(curIdx), out dir);
+		WayPointsMgr.Instance.GetCurrentPathDir(curIdx, out dir);
 
 		ResetTransform(ref targetPos, ref dir);
 	}

@@ -52,6 +52,7 @@ public class CarUpdate : WindowBase {
 	private void ShowItemInfo(){
 		title.text = typeStr[(int)type];
 		int lv = PlayerData.GetCarLv(carName,type);
+        itemIcon[2].spriteName = GameData.GetDropSpriteName((int)carName + 1);
         // Level 10 is the cap; costs are hidden and the upgrade button is disabled.
         if (lv >= 10)
         {
@@ -107,8 +108,6 @@ public class CarUpdate : WindowBase {
         {
             needNum[2].color = Color.red;
         }
-
-        itemIcon[2].spriteName = GameData.GetDropSpriteName((int)carName + 1);
 
         // The shown gain is the display value at the next level minus the current one, for example
         // 40 and 46 give "+6".

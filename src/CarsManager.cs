@@ -208,15 +208,14 @@ public class CarsManager : MonoBehaviour {
 			Vector3 v = carsGameObject[i].transform.position;
 			if((v - point).sqrMagnitude < distSq)
 			{
-				// Only the first car found within range decides the result; a dead car there makes
-				// it return false even if a live car is also near.
+				// A dead car in range is passed over, so any live car near counts.
 				if(!tools[i].isDead)
 				{
 					return true;
 				}
 				else
 				{
-					return false;
+					continue;
 				}
 			}
 		}

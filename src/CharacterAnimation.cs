@@ -23,6 +23,7 @@ public class CharacterAnimation : MonoBehaviour
             Debug.LogError("Character No neck?");
         }
         initHeadAngle = head.localEulerAngles.y;
+        carController = GetComponentInParent<CarController>();
     }
 
     float sp;
@@ -55,6 +56,8 @@ public class CharacterAnimation : MonoBehaviour
 
     public void ResetMat()
     {
+        // The copy made by SetTransparent is released.
+        Destroy(myRenderer.material);
         myRenderer.material = prevMat;
     }
 }

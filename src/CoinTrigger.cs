@@ -11,11 +11,6 @@ public class CoinTrigger : MonoBehaviour {
 
 	void GetCoin(Collider c)
 	{
-		// The flag stops a second collider in the same frame from taking the coin twice.
-		if(get)return;
-		get = true;
-		gameObject.active = false;
-
 		Transform tf = c.attachedRigidbody.transform;
 		CarTools tools = tf.GetComponent<CarTools>();
 		if(tools == null)
@@ -23,6 +18,10 @@ public class CoinTrigger : MonoBehaviour {
 			Debug.LogError("Get Coin : " + c.name);
 			return;
 		}
+		// The flag stops a second collider in the same frame from taking the coin twice.
+		if(get)return;
+		get = true;
+		gameObject.active = false;
 		tools.OnGetCoin();
 		AudioManager.Instance.GetCoin();
 	}

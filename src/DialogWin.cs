@@ -217,6 +217,7 @@ public class DialogWin : WindowBase
 		if(showing && 
 			type!=TutorialShowType.ShowLine &&
             type != TutorialShowType.ShowBossLine &&
+            type != TutorialShowType.ShowBigBossLine &&
             type != TutorialShowType.ShowNormalLine)
 		{
 			BackScale();

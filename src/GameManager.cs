@@ -160,7 +160,7 @@ public class GameManager : MonoBehaviour {
 
 	public void OnApplicationPause()
 	{
-		if(!finishRacing)
+		if(!finishRacing && gameUI)
 		{
 			gameUI.Pause();
 		}

@@ -22,6 +22,7 @@ public class GameMessageShow : MonoBehaviour {
 #endregion
     public void ShowGameInfo(string str,float time = 3f)
     {
+        CancelInvoke("HideGameInfo");
         gameInfoLabel.enabled = true;
         gameInfoLabel.text = str;
         // A time of zero or less keeps the message on screen until HideGameInfo is called.

@@ -52,8 +52,8 @@ public class HeadWin : WindowBase {
 	}
 	
 	public void CheckEnergyFullTime(){
-		// Once the timer is hidden it stays hidden, since it only turns off here.
-		if(!energyTimeBG.enabled){
+		// A hidden timer stays hidden while energy is full.
+		if(!energyTimeBG.enabled && EnergyManager.IsEnergyFull()){
 			return;
 		}
 		fullTime = EnergyManager.GetFullTime();

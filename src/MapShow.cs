@@ -116,11 +116,12 @@ public class MapShow : MonoBehaviour
         {
             if (uiCars[i])
             {
-                // When a car is gone its marker is dropped and the rest of this update skipped.
+                // When a car is gone its marker is removed and the other markers still move.
                 if (carsGameObjects[i] == null)
                 {
+                    Destroy(uiCars[i].gameObject);
                     uiCars[i] = null;
-                    return;
+                    continue;
                 }
                 Vector3 v3 = carsGameObjects[i].transform.position;
                 Vector2 pos3 = new Vector2(v3.x, v3.z);

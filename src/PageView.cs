@@ -34,6 +34,7 @@ public class PageView : MonoBehaviour
         public const int LEN = 10;
 		private float[] speeds;
 		private int idx;
+		private bool wrapped;
         public DragSpeed()
         {
 			speeds = new float[LEN];
@@ -46,6 +47,7 @@ public class PageView : MonoBehaviour
 				speeds[i] = 0;
 			
 			idx = 0;
+			wrapped = false;
 		}
 		
 		public void addSp(float sp)
@@ -53,14 +55,15 @@ public class PageView : MonoBehaviour
 			speeds[idx] = sp;
 			// Wraps back to 0 after LEN samples, so older samples get overwritten.
 			idx = ++idx % LEN;
+			wrapped |= idx == 0;
 		}
 		
 		public float avgSp()
 		{
 			int len = LEN;
-			// A zero at the write slot means the buffer has not wrapped yet, so only the first idx
-			// samples are averaged; for example 4 samples summing 800 give 200.
-			if(speeds[idx] == 0)
+			// Until the buffer wraps, only the first idx samples are averaged; for example 4 samples
+			// summing 800 give 200.
+			if(!wrapped)
 				len = idx;
 			float sp = 0;
 			for(int i=0; i<LEN; i++)
@@ -168,6 +171,7 @@ public class PageView : MonoBehaviour
 	{
 		int idx = GetNearestPage();
 		targetPos = GetTargetPos(idx);
+		currentPageIdx = idx;
 	}
 
     public void MoveToLeftPage()

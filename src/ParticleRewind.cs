@@ -23,8 +23,9 @@ public class ParticleRewind : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-		// Advances the system by t seconds on each fixed step; 0.02 matches one step at 50 Hz.
-		particle.Simulate(t);
+		// Advances the system by t seconds on each fixed step, without restarting it; 0.02 matches
+		// one step at 50 Hz.
+		particle.Simulate(t, true, false);
 	}
 	
 	void Update () {

@@ -785,8 +785,7 @@ public class PropsController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Ink has no active check, so a second hit schedules another InkEnd; its duration reuses
-	/// charmTime.
+	/// A second hit restarts the ink's time; its duration reuses charmTime.
 	/// </summary>
 	public void OnInk()
     {
@@ -798,6 +797,7 @@ public class PropsController : MonoBehaviour {
 			gameUIWin.ShowInk();
 		}
 
+        CancelInvoke("InkEnd");
         Invoke("InkEnd", PropsSystem.Instance.charmTime);
 	}
 	
@@ -841,9 +841,8 @@ public class PropsController : MonoBehaviour {
 		}
 		
 		int len = Singleton<GameData>.Instance.GetCarNums();
-		// Random.Range with ints excludes the maximum, so the car at index len - 1 is never
-		// chosen.
-		int rd = Random.Range(0, len - 1);
+		// Random.Range with ints excludes the maximum, so any car index below len can be chosen.
+		int rd = Random.Range(0, len);
 		GameObject target = CarsManager.Instance.GetCarByIdx(rd);
 		if(target == null){
 			Debug.LogError(rd);

@@ -4,9 +4,8 @@ public class QualityEnable : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// On any quality above Low, the object is kept active.
-		if(QualityManager.CurrentQuality != Quality.Low)
-			gameObject.active = true;
+		// On any quality above Low, the object is kept active; on Low it is turned off.
+		gameObject.active = QualityManager.CurrentQuality != Quality.Low;
 	}
 	
 	// Update is called once per frame

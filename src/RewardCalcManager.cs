@@ -64,16 +64,16 @@ public class RewardCalcManager {
 	void GetProp3Star()
 	{
 		int[] drops = Singleton<GameData>.Instance.levelDatas [GlobalData.SelectedLevel].drops;
-		// Range(1, 3) on ints yields only 1 or 2, so the zero branch is never taken.
+		// Range(1, 3) on ints yields only 1 or 2, so the zero branch is never taken. An empty drops
+		// list leaves both slots unchanged.
 		float rand = (int)Random.Range (1, 3);
 		if (rand == 0) {
 			dropItem1 = dropItem2 = -1;
-		} else if (rand == 1) {
+		} else if (rand == 1 && drops.Length > 0) {
 			int randDrop = Random.Range (0, drops.Length );
 			dropItem1 = drops [randDrop];
 			dropItem2 = -1;
 		} else if (rand == 2) {
-			// An empty drops list leaves both slots unchanged.
 			if (drops.Length == 1) {
 				dropItem1 = drops [0];
 				dropItem2 = -1;

@@ -7,13 +7,12 @@ public class ShakeCamera : MonoBehaviour
 	bool isCollider =	false;
 
 	/// <summary>
-	/// Resets the shake on each hit; the stop call uses a name that differs from the coroutine
-	/// method.
+	/// Restarts the shake on each hit.
 	/// </summary>
 	public void OnCollider()
 	{
 		if (isCollider) {
-			StopCoroutine("ShakeCamera");
+			StopAllCoroutines();
 		}
 
 		isCollider = true;
@@ -28,13 +27,13 @@ public class ShakeCamera : MonoBehaviour
 		while( t < 1  )
 		{
 			t += Time.deltaTime * speed;
-			// Offset fades linearly from shakeStrength to zero over shakeTime seconds; position is
-			// set absolutely, so the camera must rest at its parent's origin.
-			transform.position = new Vector3 (Mathf.Sin (rate * t), Mathf.Cos (rate * t), Mathf.Sin (rate * t)) * Mathf.Lerp (shakeStrength, 0, t);
+			// Offset fades linearly from shakeStrength to zero over shakeTime seconds; the local
+			// position is set absolutely, so the camera must rest at its parent's origin.
+			transform.localPosition = new Vector3 (Mathf.Sin (rate * t), Mathf.Cos (rate * t), Mathf.Sin (rate * t)) * Mathf.Lerp (shakeStrength, 0, t);
 			yield return null;
 		}
 		
-		transform.position = Vector3.zero;
+		transform.localPosition = Vector3.zero;
 
 		isCollider = false;
 	}

@@ -7,8 +7,8 @@ public class ShowFPS: MonoBehaviour
 	float lastInterval ;
 	int frames = 0;
 	
-	// Use this for initialization
-	void Start () {
+	// Runs on each enable, since OnDisable destroys the text.
+	void OnEnable () {
 		if( !gui )
 		{
 			GameObject go = new GameObject("FPS_Display");

@@ -14,7 +14,8 @@ public class ShowSpeed: MonoBehaviour
 	Transform t ;
 	CarDynamics cd ;
 	
-	void Start () {		
+	// Runs on each enable, since OnDisable destroys the text.
+	void OnEnable () {		
 		if( !gui )
 		{
 			GameObject go = new GameObject("Speed_Display");

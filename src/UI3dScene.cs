@@ -20,6 +20,7 @@ public class UI3dScene : MonoBehaviour {
 		} else {
 			Debug.LogError("Too many UI3dScene!");
 			Destroy(gameObject);
+			return;
 		}
 		if (mainUI == null) {
 			mainUI = new MainUI3d();

@@ -16,6 +16,12 @@ public class _DepthOfField_1 : MonoBehaviour {
 
     }
 
+    void OnDestroy()
+    {
+        Destroy(blurMat);
+        Destroy(dofMat);
+    }
+
 	
 	/// <summary>
 	/// The blur pass must run first, because the depth-of-field pass reads its result as _BlurTex.

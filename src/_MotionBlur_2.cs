@@ -40,11 +40,13 @@ public class _MotionBlur_2 : MonoBehaviour {
         // Dropping the history here means the next enable starts from a fresh frame.
         UnityEngine.Object.DestroyImmediate(accumTexture);
         accumTexture = null;
+        UnityEngine.Object.DestroyImmediate(mat);
     }
 
     public void EnableMotionBlur()
     {
         enabled = true;
+        startSmoothOut = false;
         if(smoothIn)
         {
             startSmoothIn = true;
@@ -60,6 +62,10 @@ public class _MotionBlur_2 : MonoBehaviour {
             // Once this time passes, Update disables the component.
             smoothOutEndTime = Time.time + smoothTime;
             startSmoothOut = true;
+        }
+        else
+        {
+            enabled = false;
         }
     }
 
@@ -92,7 +98,7 @@ public class _MotionBlur_2 : MonoBehaviour {
 	
 	void OnRenderImage (RenderTexture src, RenderTexture dst)
     {
-        if(accumTexture == null)
+        if(accumTexture == null || accumTexture.width != src.width || accumTexture.height != src.height)
         {
             UnityEngine.Object.DestroyImmediate(accumTexture);
             // The history is seeded with the current frame, so the first blend has no black frame

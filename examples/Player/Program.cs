@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -53,7 +54,7 @@ public static class Program {
 		case "drag":
 			int space = arg.LastIndexOf(' ');
 			if (space > 0 && Target(arg.Substring(0, space)) is GameObject d)
-				Drag(d, Number(arg.Substring(space + 1)));
+				Drag(d, Enumerable.Repeat(Number(arg.Substring(space + 1)) / DragFrames, DragFrames).ToArray());
 			break;
 		case "tilt":
 			Input.acceleration = new Vector3(Number(arg), 0, 0);
@@ -74,14 +75,15 @@ public static class Program {
 		return !Engine.QuitRequested;
 	}
 
-	// As NGUI sends a horizontal drag: press, drag start, the move spread over DragFrames frames, drag end, release.
+	// The drag command spreads its move over DragFrames frames.
 	const int DragFrames = 10;
 
-	static void Drag(GameObject go, float dx) {
+	// As NGUI sends a horizontal drag: press, drag start, one move a frame, drag end, release.
+	public static void Drag(GameObject go, float[] moves) {
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnDragStart", null, SendMessageOptions.DontRequireReceiver);
-		for (int i = 0; i < DragFrames; i++) {
-			go.SendMessage("OnDrag", new Vector2(dx / DragFrames, 0), SendMessageOptions.DontRequireReceiver);
+		foreach (float dx in moves) {
+			go.SendMessage("OnDrag", new Vector2(dx, 0), SendMessageOptions.DontRequireReceiver);
 			Engine.Step();
 		}
 		go.SendMessage("OnDragEnd", null, SendMessageOptions.DontRequireReceiver);

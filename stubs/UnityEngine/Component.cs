@@ -54,6 +54,7 @@ namespace UnityEngine {
 			return routine == null ? null : Engine.StartCoroutine(this, routine, method);
 		}
 		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 }

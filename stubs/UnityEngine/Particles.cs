@@ -21,7 +21,7 @@ namespace UnityEngine {
 		public void Stop() { playing = false; }
 
 		// Fast-forwards and pauses, as Unity's Simulate.
-		public void Simulate(float t) { playing = false; }
+		public void Simulate(float t, bool withChildren = true, bool restart = true) { playing = false; }
 
 		void OnEnable() {
 			if (playOnAwake) Play();

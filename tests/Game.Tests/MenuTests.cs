@@ -126,6 +126,15 @@ public class MenuTests {
 		Fresh.Do("click Left", "click Left", "wait 1");
 		Assert.Equal(0, view.nearestPage);
 		Assert.False(Fresh.Shown("Left"));
+		// A slow drag past half a page settles on the next page, and Right goes on from there.
+		Program.Drag(GameObject.Find("LevelPage(Clone)"), Enumerable.Repeat(-8f, 50).ToArray());
+		Fresh.Do("wait 1", "click Right", "wait 1");
+		Assert.Equal(2, view.nearestPage);
+		// A slow drag with a still frame in it is no flick.
+		Program.Drag(GameObject.Find("LevelPage(Clone)"), new[] { -8f, 0 }.Concat(Enumerable.Repeat(-8f, 9)).ToArray());
+		Fresh.Do("wait 1");
+		Assert.Equal(2, view.nearestPage);
+		Fresh.Do("click Left", "click Left", "wait 1");
 		// Eight stars open levels 0-5; level 6 needs ten.
 		Assert.True(levels[5].GetComponent<UIButton>().enabled);
 		Assert.False(levels[6].GetComponent<UIButton>().enabled);
@@ -192,6 +201,11 @@ public class MenuTests {
 		Fresh.Do("click BuyEnergy", "click FillEnergy");
 		Assert.Equal(80, PlayerData.Gem);
 		Assert.Equal(5, Energy);
+		// Spending from full brings the hidden countdown back.
+		EnergyManager.CostOneEnergy();
+		Fresh.Do("wait 0.1");
+		Assert.True(head.EnergyTimeLeft.enabled);
+		Assert.StartsWith("14:5", head.EnergyTimeLeft.text);
 	}
 
 	[Fact]

@@ -291,6 +291,15 @@ public class PropTests {
 			Fresh.Do("wait 0.02");
 		}
 		Assert.True(Me.rigidbody.velocity.magnitude < 0.85f * v);
+		// and an AI car that hits one dropped ahead of it loses speed too.
+		Put(Me, Ai(1), 10);
+		Fire(PropType.roadBlock);
+		block = ((BoxColliderTrigger)UnityEngine.Object.FindObjectOfType(typeof(BoxColliderTrigger))).gameObject;
+		while (block.activeSelf && Time.time < 40) {
+			v = Ai(1).rigidbody.velocity.magnitude;
+			Fresh.Do("wait 0.02");
+		}
+		Assert.True(Ai(1).rigidbody.velocity.magnitude < 0.85f * v);
 
 		// The robber swaps the held prop for a random one.
 		P(Me).OnGetProp(PropType.robber, 1);
