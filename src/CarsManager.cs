@@ -134,8 +134,9 @@ public class CarsManager : MonoBehaviour {
 	{
 		CheckCarsRank();
 		int r = GetRank(obj);
-		// Returns null, not an empty array, when no car is ahead.
-		if(r == 1 || r < 0) return null;
+		// Returns null, not an empty array, when no car is ahead; an unranked car, such as the only
+		// one in a Timing level, has rank 0.
+		if(r <= 1) return null;
 
 		// Finished cars are unranked and live ranks start after them, so fewer than r - 1 ranked
 		// cars may be ahead; the array is cut to those found.
@@ -322,9 +323,8 @@ public class CarsManager : MonoBehaviour {
 		bool isUser = false;
 		go = null;
 
-		// The return value is unused; the ranks read below are the ones from the last
-		// CheckCarsRank.
-		GetPlayerRank();
+		// The ranks read below are made afresh, so a car that has just passed the last one is safe.
+		CheckCarsRank();
 
 		//the carmanager will remove the last one
 		for(int i = 0; i < 6; ++i)

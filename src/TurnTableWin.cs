@@ -101,14 +101,17 @@ public class TurnTableWin : WindowBase {
 	
 	public override void OnEscape()
 	{
-		// The buy button stays disabled for the whole spin, so escape cannot close the window
-		// mid-spin.
+		// The buy button stays disabled for the whole spin, so neither escape nor the close button
+		// can close the window mid-spin.
 		if (buyBt.isEnabled) {
 			Close();
 		}
 	}
 	
 	public void Close() {
+		if (!buyBt.isEnabled) {
+			return;
+		}
 		if (gameObject.layer == LayerMask.NameToLayer(LayerName.Popup2Layer)) {
 			UIManager.Instance.ClosePopup2();
 		} else {

@@ -85,10 +85,19 @@ public class RaceTests {
 		Assert.True(PlayerData.HasShowKnockoutTut());
 		Assert.False(GameManager.Instance.IsFinished(1));
 		Until(() => GameManager.Instance.GetRacingTime() > 29.8f, 60, 0.1f);
-		GameObject last = CarsManager.Instance.GetGameObjectByRank(4);
+		// The last car passes the one before it just before the knockout, and that one goes.
+		Fresh.Do("wait 0.14");
+		CarTools passing = CarsManager.Instance.GetGameObjectByRank(4).GetComponent<CarTools>();
+		CarTools last = CarsManager.Instance.GetGameObjectByRank(3).GetComponent<CarTools>();
+		Vector3 at;
+		WayPointsMgr.Instance.GetPosition(last.curIdx, out at);
+		passing.transform.position = at;
+		passing.curIdx = WayPointsMgr.Instance.NextIdx(last.curIdx);
+		passing.round = last.round;
 		Fresh.Do("wait 0.5");
+		Assert.False(passing.finished);
 		Assert.Equal(3, CarsManager.Instance.carsNumber);
-		Assert.Equal(last.GetComponent<CarTools>().characterName.ToString().ToLower() + " has been knocked out!", Text("Info"));
+		Assert.Equal(last.characterName.ToString().ToLower() + " has been knocked out!", Text("Info"));
 		Until(() => Fresh.Current == WindowName.RecordWin);
 		Assert.Equal(new[] { 60.0, 60, 45, 30 }, GameManager.Instance.GetRecord().Take(4).Select(r => Math.Round(r.time)));
 		ToReward(3);
@@ -99,6 +108,11 @@ public class RaceTests {
 		Race(4);
 		EnergyManager.CostOneEnergy(); // as GameStart does, so the top bar's BuyEnergy opens its popup
 		Assert.Equal(1, CarsManager.Instance.carsNumber);
+		// A prop aimed at the cars ahead finds none, and is used up.
+		PropsController props = Me.GetComponent<PropsController>();
+		props.OnGetProp(PropType.ink, 1);
+		Fresh.Do("click Prop");
+		Assert.Equal(PropType.NULL, props.currentProp);
 		ToReward(4);
 		Assert.Equal(1, Mine.rank);
 		int coins = PlayerData.Coin;

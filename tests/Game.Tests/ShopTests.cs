@@ -122,7 +122,10 @@ public class ShopTests {
 		UnityEngine.Random.seed = 1;
 		Fresh.Do("wait 4", "click TurnTable", "click Spin", "wait 12");
 		Assert.True(Fresh.Shown("GetObjectOk"));
-		Fresh.Do("click GetObjectOk", "click Spin", "wait 12", "click GetObjectOk");
+		// The close button waits for the prize of a paid spin.
+		Fresh.Do("click GetObjectOk", "click Spin", "wait 1", "click CloseTurnTable", "wait 11");
+		Assert.True(Fresh.Shown("GetObjectOk"));
+		Fresh.Do("click GetObjectOk");
 		TurntableBuyBt price = Win<TurnTableWin>(WindowName.TurnTableWin).turntableBuyBt;
 		Assert.Equal(995, PlayerData.Gem);
 		Assert.Equal("x7", price.gemNum.text);
