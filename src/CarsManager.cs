@@ -214,10 +214,6 @@ public class CarsManager : MonoBehaviour {
 				{
 					return true;
 				}
-				else
-				{
-					continue;
-				}
 			}
 		}
 		return false;

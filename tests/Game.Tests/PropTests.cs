@@ -48,6 +48,17 @@ public class PropTests {
 		T(car).curIdx = (i + 1) % 16;
 	}
 
+	// Steps until the road block hides; the car then goes below 85% of its speed just before.
+	static void BlockSlows(GameObject car) {
+		GameObject block = ((BoxColliderTrigger)UnityEngine.Object.FindObjectOfType(typeof(BoxColliderTrigger))).gameObject;
+		float v = 0;
+		while (block.activeSelf && Time.time < 40) {
+			v = car.rigidbody.velocity.magnitude;
+			Fresh.Do("wait 0.02");
+		}
+		Assert.True(car.rigidbody.velocity.magnitude < 0.85f * v);
+	}
+
 	static UIShowPropAttack Message() {
 		return (UIShowPropAttack)UnityEngine.Object.FindObjectOfType(typeof(UIShowPropAttack));
 	}
@@ -281,25 +292,14 @@ public class PropTests {
 		Fresh.Do("wait 3");
 		Assert.DoesNotContain(Ai(2).GetComponent<Axles>().allWheels, w => w.banana);
 
-		// A road block dropped 2 m behind a car ahead slows the player once.
+		// A road block dropped 2 m behind a car ahead slows the player once,
 		Put(Ai(0), Me, 10);
 		AiUses(Ai(0), PropType.roadBlock);
-		GameObject block = ((BoxColliderTrigger)UnityEngine.Object.FindObjectOfType(typeof(BoxColliderTrigger))).gameObject;
-		float v = 0;
-		while (block.activeSelf && Time.time < 30) {
-			v = Me.rigidbody.velocity.magnitude;
-			Fresh.Do("wait 0.02");
-		}
-		Assert.True(Me.rigidbody.velocity.magnitude < 0.85f * v);
+		BlockSlows(Me);
 		// and an AI car that hits one dropped ahead of it loses speed too.
 		Put(Me, Ai(1), 10);
 		Fire(PropType.roadBlock);
-		block = ((BoxColliderTrigger)UnityEngine.Object.FindObjectOfType(typeof(BoxColliderTrigger))).gameObject;
-		while (block.activeSelf && Time.time < 40) {
-			v = Ai(1).rigidbody.velocity.magnitude;
-			Fresh.Do("wait 0.02");
-		}
-		Assert.True(Ai(1).rigidbody.velocity.magnitude < 0.85f * v);
+		BlockSlows(Ai(1));
 
 		// The robber swaps the held prop for a random one.
 		P(Me).OnGetProp(PropType.robber, 1);
