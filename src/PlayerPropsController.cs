@@ -65,9 +65,9 @@ public class PlayerPropsController : PropsController
 
         // motion blur
         if (QualityManager.CurrentQuality != Quality.Low) {
-            // Assumes the main camera carries _MotionBlur_2. It is skipped on Low quality,
+            // Assumes the main camera carries _MotionBlur. It is skipped on Low quality,
             // presumably where the effect is absent.
-            var motionBlur = Camera.mainCamera.GetComponent<_MotionBlur_2>();
+            var motionBlur = Camera.mainCamera.GetComponent<_MotionBlur>();
             motionBlur.EnableMotionBlur();
         }
         // fire twister flame.
@@ -83,7 +83,7 @@ public class PlayerPropsController : PropsController
 
         // motion blur
         if (QualityManager.CurrentQuality != Quality.Low) {
-            var motionBlur = Camera.mainCamera.GetComponent<_MotionBlur_2>();
+            var motionBlur = Camera.mainCamera.GetComponent<_MotionBlur>();
             motionBlur.DisableMotionBlur();
         }
         // fire twister flame.

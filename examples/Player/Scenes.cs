@@ -127,7 +127,7 @@ public static class Scenes {
 		cam.AddComponent<Camera>();
 		cam.AddComponent<CarCameras>();
 		cam.AddComponent<FastBlur>();
-		cam.AddComponent<_MotionBlur_2>().shader = new Shader();
+		cam.AddComponent<_MotionBlur>().shader = new Shader();
 	}
 
 	// The middle of segment i -> i+1, moved sideways (to the outside when positive).

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class _DepthOfField_1 : MonoBehaviour {
+public class _DepthOfField : MonoBehaviour {
 
     public Shader dofShader;
     private Material dofMat;

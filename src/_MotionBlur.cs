@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class _MotionBlur_2 : MonoBehaviour {
+public class _MotionBlur : MonoBehaviour {
 
     public float blurAmount = 0.8f;
     public bool smoothIn = true;
@@ -38,9 +38,9 @@ public class _MotionBlur_2 : MonoBehaviour {
     void OnDisable()
     {
         // Dropping the history here means the next enable starts from a fresh frame.
-        UnityEngine.Object.DestroyImmediate(accumTexture);
+        DestroyImmediate(accumTexture);
         accumTexture = null;
-        UnityEngine.Object.DestroyImmediate(mat);
+        DestroyImmediate(mat);
     }
 
     public void EnableMotionBlur()
@@ -100,7 +100,7 @@ public class _MotionBlur_2 : MonoBehaviour {
     {
         if(accumTexture == null || accumTexture.width != src.width || accumTexture.height != src.height)
         {
-            UnityEngine.Object.DestroyImmediate(accumTexture);
+            DestroyImmediate(accumTexture);
             // The history is seeded with the current frame, so the first blend has no black frame
             // mixed in.
             accumTexture = new RenderTexture(src.width, src.height, 0);
