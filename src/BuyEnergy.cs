@@ -8,7 +8,7 @@ public class BuyEnergy : WindowBase {
 	//simplily calcuate, each energy cost 2 gem
 	int GetFullEnergyGem()
 	{
-		return 2 * (5 - EnergyManager.GetEnergy());
+		return 2 * (EnergyManager.maxEnergy - EnergyManager.GetEnergy());
 	}
 	
 	public override void Hide(){

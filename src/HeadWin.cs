@@ -78,13 +78,13 @@ public class HeadWin : WindowBase {
 	
 	public void BuyCoin ()
 	{
-		GlobalData.ShopPageIdx = 0;
+		GlobalData.ShopPageIdx = Shop.CoinIndex;
 		UIManager.Instance.JumpToNextWin (WindowName.Shop);
 	}
 	
 	public void BuyJew ()
 	{
-		GlobalData.ShopPageIdx = 1;
+		GlobalData.ShopPageIdx = Shop.JewIndex;
 		UIManager.Instance.JumpToNextWin (WindowName.Shop);
 	}
 	

@@ -66,7 +66,7 @@ public class PopupWin : WindowBase
         {
             case PopWinContent.LackCoin:
                 Close();
-                GlobalData.ShopPageIdx = 0;
+                GlobalData.ShopPageIdx = Shop.CoinIndex;
                 UIManager.Instance.JumpToNextWin(WindowName.Shop);
                 break;
 
@@ -76,7 +76,7 @@ public class PopupWin : WindowBase
 
             case PopWinContent.LackGem:
                 Close();
-                GlobalData.ShopPageIdx = 1;
+                GlobalData.ShopPageIdx = Shop.JewIndex;
                 UIManager.Instance.JumpToNextWin(WindowName.Shop);
                 break;
 

@@ -12,7 +12,7 @@ public class SceneManager{
 	public static bool isUIScene
 	{
 		get {
-			return Application.loadedLevel == 0;
+			return Application.loadedLevel == UILevel;
 		}
 	}
 
@@ -38,7 +38,7 @@ public class SceneManager{
 
 	public static SceneMusicType GetMusicType(int lv)
 	{
-		if(lv == 0)
+		if(lv == UILevel)
 			return SceneMusicType.UI;
 		else if(lv == 8 || lv == 9)
 			return SceneMusicType.Black;

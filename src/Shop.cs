@@ -76,18 +76,18 @@ public class Shop : WindowBase
 
     public void ShowCoin()
     {
-        pageView.SetPage(0);
+        pageView.SetPage(CoinIndex);
     }
 
 
     public void ShowGem()
     {
-        pageView.SetPage(1);
+        pageView.SetPage(JewIndex);
     }
 
     public void ShowItem()
     {
-        pageView.SetPage(2);
+        pageView.SetPage(PropIndex);
     }
 
 
@@ -110,16 +110,16 @@ public class Shop : WindowBase
     {
         pages = new GameObject[3];
 
-        GameObject obj = Resources.Load("UI/CoinPage") as GameObject;
-        pages[0] = NGUITools.AddChild(pageView.gameObject, obj);
+        GameObject coinPage = Resources.Load("UI/CoinPage") as GameObject;
+        pages[CoinIndex] = NGUITools.AddChild(pageView.gameObject, coinPage);
 
-        GameObject obj2 = Resources.Load("UI/JewPage") as GameObject;
-        pages[1] = NGUITools.AddChild(pageView.gameObject, obj2);
-        TransformHelp.SetLocalPositionX(pages[1].transform, pageView.interval);
+        GameObject jewPage = Resources.Load("UI/JewPage") as GameObject;
+        pages[JewIndex] = NGUITools.AddChild(pageView.gameObject, jewPage);
+        TransformHelp.SetLocalPositionX(pages[JewIndex].transform, pageView.interval);
 
-        GameObject obj3 = Resources.Load("UI/PropPage") as GameObject;
-        pages[2] = NGUITools.AddChild(pageView.gameObject, obj3);
-        TransformHelp.SetLocalPositionX(pages[2].transform, pageView.interval*2);
+        GameObject propPage = Resources.Load("UI/PropPage") as GameObject;
+        pages[PropIndex] = NGUITools.AddChild(pageView.gameObject, propPage);
+        TransformHelp.SetLocalPositionX(pages[PropIndex].transform, pageView.interval*2);
     }
 
 

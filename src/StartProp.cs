@@ -61,7 +61,7 @@ public class StartProp : MonoBehaviour
         // With none owned the prop page of the shop opens instead.
         if (PlayerData.GetStartProp(props) < 1)
         {
-            GlobalData.ShopPageIdx = 2;
+            GlobalData.ShopPageIdx = Shop.PropIndex;
             UIManager.Instance.JumpToNextWin(WindowName.Shop);
         }
         else

@@ -123,7 +123,7 @@ public class TutorialData
     {
         // An unmatched level falls back to boss 0's lines rather than failing.
         int index = 0;
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < bossLvs.Length; ++i)
         {
             if (bossLvs[i] - 1 == lv)
             {
@@ -190,15 +190,15 @@ public class TutorialData
         {
             if (PlayerData.controlType == ControlType.Acceleration)
             {
-                string _s = lines1[dialog1Indx + 1];
+                string line = lines1[dialog1Indx + 1];
                 dialog1Indx += 2;
-                return _s;
+                return line;
             }
             else
             {
-                string _s = lines1[dialog1Indx];
+                string line = lines1[dialog1Indx];
                 dialog1Indx += 2;
-                return _s;
+                return line;
             }
         }
         switch (GlobalData.tutorialType)

@@ -131,22 +131,22 @@ public class UI3dScene : MonoBehaviour {
 	public static void LoadPlayerCharacter(CharacterName cn, ref GameObject go, ref Transform charTrans)
 	{
 		///////////////////// Load Character ////////////////
-		string r = GameData.GetCharUIResourceName(cn);
+		string resourceName = GameData.GetCharUIResourceName(cn);
 		// A missing resource is logged, but instantiation is still attempted.
-		Object a = Resources.Load(r);
-		if (a == null) {
+		Object asset = Resources.Load(resourceName);
+		if (asset == null) {
 			Debug.LogError(cn + " charAsset resource not found!");
 		}
 		
-		go = Instantiate(a) as GameObject;
+		go = Instantiate(asset) as GameObject;
 		charTrans = go.transform;
 	}
 	
 	static GameObject saleObj = null;
 	public static void LoadSaleShow()
 	{
-		Object a = Resources.Load("Characters/SaleShow");
-		saleObj = Instantiate(a) as GameObject;
+		Object asset = Resources.Load("Characters/SaleShow");
+		saleObj = Instantiate(asset) as GameObject;
 	}
 	
 	public static void HideSaleShow()
@@ -173,9 +173,6 @@ class MainUI3d
 	
 	Vector3 characterPositon = new Vector3(58.389f,10.551f,103.498f);
 	Vector3 characterRotation = new Vector3(0,336,0);
-	
-	public MainUI3d () {
-	}
 	
 	public void Load()
 	{
@@ -251,10 +248,6 @@ class SpecCar
 	Vector3 carPosition = new Vector3(126.793f,10.9f,30.627f);
 	Vector3 carRotation = new Vector3(0,188.774f,0);
 	
-	public SpecCar () {
-		
-	}
-	
 	public void Load(CarName cn)
 	{
 		if (car == null || carName != cn) {
@@ -285,16 +278,16 @@ class SpecCar
 	
 	public CarName ShowRightCar()
 	{
-		// Cycles through 6 cars. Adding 6 before subtracting keeps the left step non-negative: car
-		// 0 goes left to 5.
-		CarName next = (CarName)(((int)carName + 1) % 6);
+		// Cycles through the 6 cars. Adding the count before subtracting keeps the left step
+		// non-negative: car 0 goes left to 5.
+		CarName next = (CarName)(((int)carName + 1) % (int)CarName.Count);
 		Load(next);
 		return next;
 	}
 	
 	public CarName ShowLeftCar()
 	{
-		CarName next = (CarName)(((int)carName + 6 - 1) % 6);
+		CarName next = (CarName)(((int)carName + (int)CarName.Count - 1) % (int)CarName.Count);
 		Load(next);
 		return next;
 	}
@@ -325,9 +318,6 @@ class SpecCharacter
 	Vector3 characterPositon = new Vector3(125.433f,10.795f,29.362f);
 	Vector3 characterRotation = new Vector3(0,224.384f,0);
 	
-	public SpecCharacter () {
-	}
-	
 	public void Load(CharacterName cn)
 	{
 		///////////////////// Load Character ////////////////
@@ -356,14 +346,14 @@ class SpecCharacter
 	public CharacterName ShowRightChar()
 	{
 		// Same 6-entry wrap as the cars: character 0 goes left to 5.
-		CharacterName next = (CharacterName)(((int)charName + 1) % 6);
+		CharacterName next = (CharacterName)(((int)charName + 1) % (int)CharacterName.Count);
 		Load(next);
 		return next;
 	}
 	
 	public CharacterName ShowLeftChar()
 	{
-		CharacterName next = (CharacterName)(((int)charName + 6 - 1) % 6);
+		CharacterName next = (CharacterName)(((int)charName + (int)CharacterName.Count - 1) % (int)CharacterName.Count);
 		Load(next);
 		return next;
 	}

@@ -37,9 +37,8 @@ public class UIManager : MonoBehaviour  {
 	void Awake () {
 		if (Instance == null) {
 			Instance = this;
-			// Sized to hold every WindowName value as an index; adding names past 24 needs a
-			// bigger array.
-			windows = new WindowBase[25];
+			// Sized to hold every WindowName value as an index.
+			windows = new WindowBase[(int)WindowName.WindowCount];
 		} else {
 			Debug.LogError ("Too many UIManager!");
 			Destroy(gameObject);
@@ -51,10 +50,10 @@ public class UIManager : MonoBehaviour  {
 		}
 
 		// The +1 lets shaders whose LOD equals the tier value still pass.
-		Shader.globalMaximumLOD = SetShaderQuality()+1;
+		Shader.globalMaximumLOD = GetShaderLOD()+1;
 	}
 
-	int SetShaderQuality(){
+	int GetShaderLOD(){
 		switch(QualityManager.CurrentQuality){
 		case Quality.High:
 			return 300;

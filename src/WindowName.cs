@@ -28,7 +28,7 @@ public enum WindowName{
 	/// </summary>
 	NULL,
 	/// <summary>
-	/// WindowCount equals the number of members before it, 24, and can size arrays indexed by
+	/// WindowCount equals the number of members before it, 25, and can size arrays indexed by
 	/// window.
 	/// </summary>
 	WindowCount
