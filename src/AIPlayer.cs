@@ -253,14 +253,14 @@ public class AIPlayer : MonoBehaviour
     /// </summary>
     void MakeFSM()
     {
-        ReadyState re = new ReadyState(this);
+        ReadyState readyState = new ReadyState(this);
 
-        re.AddTransition(Transition.StartRacing, StateID.Drive);
+        readyState.AddTransition(Transition.StartRacing, StateID.Drive);
         DriveState driveState = new DriveState(this);
         driveState.AddTransition(Transition.FinishRacing, StateID.Ready);
 
         fsm = new FSMSystem();
-        fsm.AddState(re);
+        fsm.AddState(readyState);
         fsm.AddState(driveState);
     }
 
@@ -426,7 +426,7 @@ public class AIPlayer : MonoBehaviour
 
 
         Vector3 fwd = transform.TransformDirection(new Vector3(0, 0, 1));
-        RaycastHit hit2;
+        RaycastHit hit;
         float LeftWideRayAng = 0;
         float LeftTightRayAng = 0;
         float RightTightRayAng = 0;
@@ -443,10 +443,10 @@ public class AIPlayer : MonoBehaviour
         Debug.DrawRay(transform.position, Quaternion.AngleAxis(-90, transform.up) * fwd * sideRayDistance, Color.white);
 
         //Raycast Left Wide
-        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(25, transform.up) * fwd, out hit2, wideRayDistance, (int)raycastLayers))
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(25, transform.up) * fwd, out hit, wideRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(25, transform.up) * fwd * wideRayDistance, Color.red);
-            LeftWideRayAng = Mathf.Lerp(-0.5f, 0.0f, hit2.distance / wideRayDistance);
+            LeftWideRayAng = Mathf.Lerp(-0.5f, 0.0f, hit.distance / wideRayDistance);
             leftWideRayHit = true;
         }
         else
@@ -456,10 +456,10 @@ public class AIPlayer : MonoBehaviour
         }
 
         //Raycast Right Wide
-        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-25, transform.up) * fwd, out hit2, wideRayDistance, (int)raycastLayers))
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-25, transform.up) * fwd, out hit, wideRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(-25, transform.up) * fwd * wideRayDistance, Color.red);
-            RightWideRayAng = Mathf.Lerp(0.5f, 0.0f, hit2.distance / wideRayDistance);
+            RightWideRayAng = Mathf.Lerp(0.5f, 0.0f, hit.distance / wideRayDistance);
             rightWideRayHit = true;
         }
         else
@@ -469,10 +469,10 @@ public class AIPlayer : MonoBehaviour
         }
 
         //Raycast Right Tight
-        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(7, transform.up) * fwd, out hit2, tightRayDistance, (int)raycastLayers))
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(7, transform.up) * fwd, out hit, tightRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(7, transform.up) * fwd * tightRayDistance, Color.red);
-            RightTightRayAng = Mathf.Lerp(-1.0f, 0.0f, hit2.distance / tightRayDistance);
+            RightTightRayAng = Mathf.Lerp(-1.0f, 0.0f, hit.distance / tightRayDistance);
             rightTightRayHit = true;
         }
         else
@@ -482,10 +482,10 @@ public class AIPlayer : MonoBehaviour
         }
 
         //Raycast Left Tight
-        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-7, transform.up) * fwd, out hit2, tightRayDistance, (int)raycastLayers))
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-7, transform.up) * fwd, out hit, tightRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(-7, transform.up) * fwd * tightRayDistance, Color.red);
-            LeftTightRayAng = Mathf.Lerp(1.0f, 0.0f, hit2.distance / tightRayDistance);
+            LeftTightRayAng = Mathf.Lerp(1.0f, 0.0f, hit.distance / tightRayDistance);
             leftTightRayHit = true;
         }
         else
@@ -495,10 +495,10 @@ public class AIPlayer : MonoBehaviour
         }
 
         //Raycast Right Side
-        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(90, transform.up) * fwd, out hit2, sideRayDistance, (int)raycastLayers))
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(90, transform.up) * fwd, out hit, sideRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(90, transform.up) * fwd * sideRayDistance, Color.red);
-            RightSideRayAng = Mathf.Lerp(-0.5f, 0.0f, hit2.distance / sideRayDistance);
+            RightSideRayAng = Mathf.Lerp(-0.5f, 0.0f, hit.distance / sideRayDistance);
             rightSideRayHit = true;
         }
         else
@@ -508,10 +508,10 @@ public class AIPlayer : MonoBehaviour
         }
 
         //Raycast Left Side
-        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-90, transform.up) * fwd, out hit2, sideRayDistance, (int)raycastLayers))
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-90, transform.up) * fwd, out hit, sideRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(-90, transform.up) * fwd * sideRayDistance, Color.red);
-            LeftSideRayAng = Mathf.Lerp(0.5f, 0.0f, hit2.distance / sideRayDistance);
+            LeftSideRayAng = Mathf.Lerp(0.5f, 0.0f, hit.distance / sideRayDistance);
             leftSideRayHit = true;
         }
         else
@@ -521,7 +521,7 @@ public class AIPlayer : MonoBehaviour
         }
 
         //Raycast Long
-        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(0, transform.up) * fwd, out hit2, longRayDistance, (int)raycastLayers))
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(0, transform.up) * fwd, out hit, longRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(0, transform.up) * fwd * longRayDistance, Color.red);
         }

@@ -16,7 +16,7 @@ public class AudioManager : MonoBehaviour
         }
         else
         {
-            UnityEngine.Debug.LogError("Too many AudioManager!");
+            Debug.LogError("Too many AudioManager!");
         }
     }
 
@@ -55,8 +55,8 @@ public class AudioManager : MonoBehaviour
                 musicName = "Audio/BG_Sound_s2";
                 break;
         }
-        Object obj = (Object)Resources.Load(musicName);
-        music = ((Object)Instantiate(obj)) as GameObject;
+        Object obj = Resources.Load(musicName);
+        music = Instantiate(obj) as GameObject;
     }
 
     public void Pause()
@@ -105,10 +105,10 @@ public class AudioManager : MonoBehaviour
 
     public void SetSfx(bool on)
     {
-        SoundController spr = (SoundController)FindObjectOfType(typeof(SoundController));
-        if (spr)
+        SoundController soundController = (SoundController)FindObjectOfType(typeof(SoundController));
+        if (soundController)
         {
-            spr.SetSfx(on);
+            soundController.SetSfx(on);
         }
     }
 
@@ -171,7 +171,7 @@ public class AudioManager : MonoBehaviour
         }
         else
         {
-            base.Invoke("PlayLevelUpSfx", delay);
+            Invoke("PlayLevelUpSfx", delay);
         }
     }
 

@@ -98,7 +98,7 @@ public class CarUpdate : WindowBase {
             needNum[1].color = Color.red;
         }
 
-        needNum[2].text = PlayerData.GetDropNum(((int)carName+1)).ToString() + "/" + Singleton<GameData>.Instance.GetCarProp(carName, lv).ToString();
+        needNum[2].text = PlayerData.GetDropNum((int)carName+1).ToString() + "/" + Singleton<GameData>.Instance.GetCarProp(carName, lv).ToString();
 
         if (IsEnoughSpecProp(lv))
         {
@@ -146,7 +146,7 @@ public class CarUpdate : WindowBase {
         switch (idx)
         {
             case 0:
-                GlobalData.ShopPageIdx = 0;
+                GlobalData.ShopPageIdx = Shop.CoinIndex;
                 UIManager.Instance.JumpToNextWin(WindowName.Shop);
                 break;
             case 1:
@@ -277,11 +277,11 @@ public class CarUpdate : WindowBase {
             return;
         }
 
-        int needProp = Singleton<GameData>.Instance.GetCarCommonProp(carName, lv);
-        PlayerData.AddDrop(7, -needProp);
+        int needComProp = Singleton<GameData>.Instance.GetCarCommonProp(carName, lv);
+        PlayerData.AddDrop(7, -needComProp);
 
-        int needProp2 = Singleton<GameData>.Instance.GetCarProp(carName, lv);
-        PlayerData.AddDrop((int)carName + 1, -needProp2);
+        int needSpecProp = Singleton<GameData>.Instance.GetCarProp(carName, lv);
+        PlayerData.AddDrop((int)carName + 1, -needSpecProp);
 
 		PlayerData.AddCarLv(carName,type);
 		

@@ -26,7 +26,7 @@ public class CharacterAnimation : MonoBehaviour
         carController = GetComponentInParent<CarController>();
     }
 
-    float sp;
+    float angleVelocity;
     /// <summary>
     /// Eases the Y rotation from its init angle, up to 8 degrees against the steering value.
     /// </summary>
@@ -38,7 +38,7 @@ public class CharacterAnimation : MonoBehaviour
         {
             h.y -= 360;
         }
-        h.y = Mathf.SmoothDamp(h.y, init - 8 * carController.steering, ref sp, 0.1f);
+        h.y = Mathf.SmoothDamp(h.y, init - 8 * carController.steering, ref angleVelocity, 0.1f);
         t.localEulerAngles = h;
     }
 

@@ -14,9 +14,9 @@ public class DragCar : MonoBehaviour {
     /// across screens.
     /// </summary>
     void OnDrag(Vector2 delta){
-        float rot = Mathf.Max(Screen.dpi, 100);
+        float dpi = Mathf.Max(Screen.dpi, 100);
 		
         if (NGUITools.GetActive(this))
-            mTransform.Rotate(Vector3.up, -delta.x / rot * rotationSpeed, Space.Self);
+            mTransform.Rotate(Vector3.up, -delta.x / dpi * rotationSpeed, Space.Self);
     }
 }

@@ -10,9 +10,6 @@ public class EnergyManager : MonoBehaviour
     const string ENERGY = "energy";
     public const int maxEnergy = 5;
     public const int EnergyRefreshMinute = 15;
-    public EnergyManager()
-    {
-    }
 
     public static int GetEnergy()
     {
@@ -21,9 +18,9 @@ public class EnergyManager : MonoBehaviour
         {
             System.DateTime fullTime = GetFullTime();
             System.DateTime now = System.DateTime.Now;
-            System.TimeSpan libTimeSpan = fullTime - now;
+            System.TimeSpan timeToFull = fullTime - now;
 
-            if (libTimeSpan.TotalSeconds <= 0.0)
+            if (timeToFull.TotalSeconds <= 0.0)
             {
                 energy = maxEnergy;
                 FullEnergy();
@@ -31,9 +28,9 @@ public class EnergyManager : MonoBehaviour
             else
             {
                 // Points still missing, rounded up: 16 minutes left gives 2, so energy is 3.
-                int num = (int)((libTimeSpan.TotalMinutes + EnergyRefreshMinute - 0.01f) / EnergyRefreshMinute);
-                energy = maxEnergy - num;
-                energy = (int)Mathf.Clamp(energy, 0, maxEnergy);
+                int missing = (int)((timeToFull.TotalMinutes + EnergyRefreshMinute - 0.01f) / EnergyRefreshMinute);
+                energy = maxEnergy - missing;
+                energy = Mathf.Clamp(energy, 0, maxEnergy);
                 EncryptedPlayerPrefs.SetInt(ENERGY, energy);
             }
         }

@@ -92,17 +92,16 @@ public class GameUIWin : WindowBase{
 		if (GlobalData.gameType == GameType.Timing)
 			return;
 
-		int rk =CarsManager.Instance.GetPlayerRank();
+		int playerRank =CarsManager.Instance.GetPlayerRank();
 
 		// -1 means no rank is known yet, and the sprite only changes when the rank changes.
-		if (rk != currentRank && rk != -1)
+		if (playerRank != currentRank && playerRank != -1)
 		{
-			currentRank = rk;
+			currentRank = playerRank;
 			SetRank(currentRank);
 		}
 
-        int numPlayers = CarsManager.Instance.carsNumber;
-        players.text = numPlayers.ToString();
+        players.text = CarsManager.Instance.carsNumber.ToString();
     }
 
 	public void ShowStartProps()
@@ -128,7 +127,7 @@ public class GameUIWin : WindowBase{
 
 	public void SetProp(){
 
-        PropType tempType = PropType.NULL;
+        PropType tempType;
 
         CarsManager.Instance.GetPlayerPropData(out tempType, out propNum);
 

@@ -10,8 +10,8 @@ public class IconShow : MonoBehaviour {
 	void Awake(){
 		Icon = GetComponent<UISprite>();
 	}
-	public void SetIcon(bool b){
-		int idx = b?0:1;
+	public void SetIcon(bool isOn){
+		int idx = isOn?0:1;
 		Icon.spriteName = strs[idx];
 	}	
 }

@@ -70,8 +70,8 @@ public class LoadGameObjects : MonoBehaviour {
 	
 	void GenObject()
 	{
-		// Record layout per group: an int count, then per prefab a name, an int float count and
-		// nine floats per instance.
+		// Record layout per group: an int count, then per prefab a name, an int vector count (three
+		// per instance: position, rotation, scale) and nine floats per instance.
 		for(int i = 0; i < cnt; ++i)
 		{
 			int splitGeo = br.ReadInt32();

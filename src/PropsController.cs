@@ -379,14 +379,15 @@ public class PropsController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Ids 100 and 10 are looked up as they stand; this method has no caller in the shown code.
+	/// The player's car targets the first AI car, an AI car targets the player's car. Nothing calls
+	/// it.
 	/// </summary>
 	Transform GetTarget()
     {
 		if(isUserControl)
-			return EntityManager.Instance.GetGameObjectById(100).transform;
+			return EntityManager.Instance.GetGameObjectById(EntityManager.InitAICarID).transform;
 		else
-			return EntityManager.Instance.GetGameObjectById(10).transform;
+			return EntityManager.Instance.GetGameObjectById(EntityManager.UserCarID).transform;
 	}
 	
 	public Transform GetFirstCar()
@@ -419,12 +420,12 @@ public class PropsController : MonoBehaviour {
 		case PropAttackType.Front:
 			// GetFrontCar returns null for the leader, so SafeGetComponent must cope with a null
 			// receiver.
-			PropsController carIdx	= GetFrontCar().SafeGetComponent<PropsController>();
-			if(carIdx)
+			PropsController frontProps	= GetFrontCar().SafeGetComponent<PropsController>();
+			if(frontProps)
             {
-				carIdx.OnPropAttack(propType, gameObject);
+				frontProps.OnPropAttack(propType, gameObject);
 				if(carDynamics.carController.isUserControl)
-					GameManager.Instance.ShowUserAttackMessage(propType, new GameObject[]{ carIdx.gameObject });
+					GameManager.Instance.ShowUserAttackMessage(propType, new GameObject[]{ frontProps.gameObject });
 			}
 			break;
 		case PropAttackType.FrontALL:
@@ -442,11 +443,11 @@ public class PropsController : MonoBehaviour {
 			break;
 		case PropAttackType.Player:
 			GameObject player	= CarsManager.Instance.GetUserCar();
-			PropsController play		= player.SafeGetComponent<PropsController>();
-			play.OnPropAttack(propType, gameObject);
+			PropsController playerProps	= player.SafeGetComponent<PropsController>();
+			playerProps.OnPropAttack(propType, gameObject);
 			break;
 		case PropAttackType.AroundCars :
-			// 400 is the radius argument passed to GetAroundCars as it stands.
+			// 400 is the squared distance (a radius of 20), as GetAroundCars compares sqrMagnitude.
 			GameObject[] arounds = CarsManager.Instance.GetAroundCars(gameObject , 400);
 			if( arounds == null) return;
 			for(int i = 0 ; i < arounds.Length ; i ++)
@@ -621,14 +622,14 @@ public class PropsController : MonoBehaviour {
 		GameObject missileObj			= PropsSystem.Instance.GetSeekerMissile();
 		missileObj.transform.position	= myTransform.TransformPoint(seekerMisslePos);
 		missileObj.transform.rotation	= myTransform.rotation;
-		SeekerMissile prefab			= missileObj.GetComponent<SeekerMissile>();
-		prefab.owner					= gameObject;
+		SeekerMissile missile			= missileObj.GetComponent<SeekerMissile>();
+		missile.owner					= gameObject;
 		// The seeker chases the race leader; null when this car leads, and the missile then flies
 		// like a simple one.
-		prefab.target					= GetFirstCar();
-		prefab.enabled					= true;
+		missile.target					= GetFirstCar();
+		missile.enabled					= true;
 		// Starts waypoint lookup from the owner's waypoint index so the missile follows the track.
-		prefab.curIdx					= carTools.curIdx;
+		missile.curIdx					= carTools.curIdx;
 	}	
 	
 	// 放置地雷 道具
@@ -639,9 +640,9 @@ public class PropsController : MonoBehaviour {
         {
 			GameObject mineObj			= PropsSystem.Instance.GetMine();
 			mineObj.transform.position	= downPos;
-			Mine lisd	= mineObj.GetComponent<Mine>();
-			lisd.owner					= gameObject;
-			lisd.enabled				= true;
+			Mine mine	= mineObj.GetComponent<Mine>();
+			mine.owner					= gameObject;
+			mine.enabled				= true;
 	   }
     }
 	
@@ -709,9 +710,8 @@ public class PropsController : MonoBehaviour {
 		else
         {
 			lightningObj		= PropsSystem.Instance.GetLightning();
-            Transform tf        = myTransform;
-            lightningObj.transform.parent = tf;
-			Vector3 pos			= tf.position;
+            lightningObj.transform.parent = myTransform;
+			Vector3 pos			= myTransform.position;
 			pos.y				+= 2;
 			lightningObj.transform.position	= pos;
 			isLightning			= true;
@@ -835,8 +835,7 @@ public class PropsController : MonoBehaviour {
 		// About 70% of uses replace the held prop with one random prop.
 		if(Random.value > 0.3f)
 		{
-			PropType type = Singleton<GameData>.Instance.GetProp();
-			currentProp = type;
+			currentProp = Singleton<GameData>.Instance.GetProp();
 			numberOfProp = 1;
 		}
 		

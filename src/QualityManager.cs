@@ -62,7 +62,7 @@ public class QualityManager {
 	/// <summary>
 	/// Overrides the detected quality from screen width alone, e.g. 960 pixels gives Medium.
 	/// </summary>
-	public static void P()
+	public static void SetQualityByScreenWidth()
 	{
 		if(Screen.width < 800){
 			currentQuality = Quality.Low;

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class Reload : MonoBehaviour {
 
-	public ButtonBase b;
+	public ButtonBase button;
 
 	// Use this for initialization
 	void Start () {
-		// Registers c as the click handler of the assigned button.
-		b.addClickMethod(new Delegate_ButtonClick(c));
+		// Registers OnButtonClick as the click handler of the assigned button.
+		button.addClickMethod(new Delegate_ButtonClick(OnButtonClick));
 	}
 	
 	// Update is called once per frame
@@ -15,7 +15,7 @@ public class Reload : MonoBehaviour {
 	
 	}
 	
-	public void c()
+	public void OnButtonClick()
 	{
 	}
 }

@@ -66,7 +66,7 @@ public class RewardCalcManager {
 		int[] drops = Singleton<GameData>.Instance.levelDatas [GlobalData.SelectedLevel].drops;
 		// Range(1, 3) on ints yields only 1 or 2, so the zero branch is never taken. An empty drops
 		// list leaves both slots unchanged.
-		float rand = (int)Random.Range (1, 3);
+		float rand = Random.Range (1, 3);
 		if (rand == 0) {
 			dropItem1 = dropItem2 = -1;
 		} else if (rand == 1 && drops.Length > 0) {
@@ -81,9 +81,9 @@ public class RewardCalcManager {
 				dropItem1 = drops [0];
 				dropItem2 = drops [1];
 			} else if (drops.Length > 2) {
-				int[] _2rand = Get2Num (drops.Length);
-				dropItem1 = drops [_2rand [0]];
-				dropItem2 = drops [_2rand [1]];
+				int[] picks = Get2Num (drops.Length);
+				dropItem1 = drops [picks [0]];
+				dropItem2 = drops [picks [1]];
 			}
 		}
 	}
@@ -95,18 +95,18 @@ public class RewardCalcManager {
 	int[] Get2Num(int max)
 	{
 		int[] n = new int[2];
-		bool flag = false;
+		bool repeated = false;
 		for (int i = 0; i < 2; i++) {
 			int ran = Random.Range (0, max);
-			flag = false;
+			repeated = false;
 			for(int j = 0; j < i; j ++){
 				if( ran == n[j] ){
-					flag = true;
+					repeated = true;
 					break;
 				}
 			}
 
-			if( flag ){
+			if( repeated ){
 				i --;
 			}else{
 				n[i] = ran;

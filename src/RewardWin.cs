@@ -61,10 +61,10 @@ public class RewardWin : WindowBase
 	/// <summary>
 	/// World positions for the star burst, one per star slot.
 	/// </summary>
-	UnityEngine.Vector3[] p = new UnityEngine.Vector3[]{
-			new UnityEngine.Vector3(0, 0.68f, -1),
-			new UnityEngine.Vector3(-0.31f, 0.6f, -1),
-			new UnityEngine.Vector3(0.31f, 0.6f, -1)
+	Vector3[] starBoomPositions = new Vector3[]{
+			new Vector3(0, 0.68f, -1),
+			new Vector3(-0.31f, 0.6f, -1),
+			new Vector3(0.31f, 0.6f, -1)
 	};
 
 	GameObject starBoom;
@@ -170,7 +170,7 @@ public class RewardWin : WindowBase
 	/// <summary>
 	/// Static star display without animation, used when the window is shown again after Start.
 	/// </summary>
-	void ShowStar2(int starNum)
+	void ShowStarStatic(int starNum)
 	{
 		switch (starNum) 
 		{
@@ -214,7 +214,7 @@ public class RewardWin : WindowBase
 
         if (hasStart)
         {
-            ShowStar2(starNum);
+            ShowStarStatic(starNum);
             return;
         }
 
@@ -286,7 +286,7 @@ public class RewardWin : WindowBase
 		if(starBoom == null)
 			return;
 		
-		starBoom.transform.position = p[pos];
+		starBoom.transform.position = starBoomPositions[pos];
 		starBoom.gameObject.active = true;
 		starBoom.GetComponent<ParticleSystem>().Play();
 	}

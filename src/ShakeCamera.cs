@@ -4,18 +4,18 @@ using System.Collections;
 public class ShakeCamera : MonoBehaviour
 {
 	Transform mTransform;
-	bool isCollider =	false;
+	bool isShaking =	false;
 
 	/// <summary>
 	/// Restarts the shake on each hit.
 	/// </summary>
 	public void OnCollider()
 	{
-		if (isCollider) {
+		if (isShaking) {
 			StopAllCoroutines();
 		}
 
-		isCollider = true;
+		isShaking = true;
 		StartCoroutine (ShakingCamera (0.2f, 14f, 0.4f));
 	}
 
@@ -35,6 +35,6 @@ public class ShakeCamera : MonoBehaviour
 		
 		transform.localPosition = Vector3.zero;
 
-		isCollider = false;
+		isShaking = false;
 	}
 }

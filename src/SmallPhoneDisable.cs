@@ -7,7 +7,7 @@ public class SmallPhoneDisable : MonoBehaviour {
 		// Screens 320 pixels wide or less remove this object entirely.
 		if(Screen.width <= 320)
 		{
-			set();
+			Remove();
 		}
 		else
 		{
@@ -15,7 +15,7 @@ public class SmallPhoneDisable : MonoBehaviour {
 		}
 	}
 	
-	void set()
+	void Remove()
 	{
 		this.gameObject.SetActiveRecursively(false);
 		Destroy(this.gameObject);

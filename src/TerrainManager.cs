@@ -31,7 +31,7 @@ public class TerrainManager : MonoBehaviour {
 	void Start()
 	{
 		// The assignment in the condition also stores the transform; FindGameObjectWithTag returns
-		// null when no tag matches, so the error branch is reached only through an exception.
+		// null when no tag matches, and reading its transform then throws before the else branch.
 		if (terrainTransform = GameObject.FindGameObjectWithTag ("Terrain").transform) {
 			controlTexture = (Texture2D)terrainTransform.renderer.material.GetTexture ("_Control");
 		} else {
@@ -58,23 +58,23 @@ public class TerrainManager : MonoBehaviour {
 	/// <summary>
 	/// Reused buffer to avoid allocating per lookup.
 	/// </summary>
-	float[] m = new float[4];
+	float[] channels = new float[4];
 	int GetMaxComponent(Color c)
 	{
-		m [0] = c.r;
-		m [1] = c.g;
-		m [2] = c.b;
-		m [3] = c.a;
+		channels [0] = c.r;
+		channels [1] = c.g;
+		channels [2] = c.b;
+		channels [3] = c.a;
 		
-		int maxC = 0;
-		float max = m [0];
-		for (int i = 1; i < m.Length; i++) {
-						if (m [i] > max) {
-								max = m [i];
-								maxC = i;
+		int maxIndex = 0;
+		float max = channels [0];
+		for (int i = 1; i < channels.Length; i++) {
+						if (channels [i] > max) {
+								max = channels [i];
+								maxIndex = i;
 						}
 				}
-		return maxC;
+		return maxIndex;
 	}
 
 	/// <summary>

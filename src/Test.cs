@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Test : MonoBehaviour {
 
-	public LayerMask lm;
+	public LayerMask layerMask;
 
 	// Use this for initialization
 	void Start () {
@@ -13,7 +13,7 @@ public class Test : MonoBehaviour {
 	void Update () {
 		RaycastHit hit;
 		// Casts 2 units down from 1 unit above; minus 1 gives height below the pivot.
-		bool haveHit = Physics.Raycast(transform.position+new Vector3(0,1f,0), -transform.up, out hit, 2f, (int)lm);
+		bool haveHit = Physics.Raycast(transform.position+new Vector3(0,1f,0), -transform.up, out hit, 2f, layerMask);
 		if (haveHit) {
 			print((hit.distance-1));
 		}

@@ -4,27 +4,27 @@ using UnityEngine;
 public class TestShowProps:MonoBehaviour
 {
 	public PropsController props = null;
-	private int i;
-	public Texture[] ts;
+	private int shownProp;
+	public Texture[] textures;
 
 	private void Update ()
 	{
 		// Polls each frame until the user car exists, then caches its PropsController.
 		if(props==null)
 		{
-			GameObject p = CarsManager.Instance.GetUserCar();
-			if(p==null)
+			GameObject car = CarsManager.Instance.GetUserCar();
+			if(car==null)
 			{
 				return;
 			}
-			props = p.GetComponent<PropsController>();
+			props = car.GetComponent<PropsController>();
 		}
-		int j = (int)props.currentProp;
-		// ts needs one texture per prop value used as index.
-		if(j!=i)
+		int currentProp = (int)props.currentProp;
+		// textures needs one texture per prop value used as index.
+		if(currentProp!=shownProp)
 		{
-			i=j;
-			this.guiTexture.texture = ts[i];
+			shownProp=currentProp;
+			this.guiTexture.texture = textures[shownProp];
 		}
 	}
 }

@@ -13,7 +13,7 @@ public class TurnTableItem : MonoBehaviour
     public GameItem gameitem;
 
     //转到这个物体的概率
-    public float p;
+    public float weight;
 
     //数量
     public int num = 1;

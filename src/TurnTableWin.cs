@@ -14,7 +14,7 @@ public class TurnTableWin : WindowBase {
 	
 	private float interval = 0.5f;
 	/// <summary>
-	/// Parallel tables: slot i awards gameItems[i] in amount nums[i], chosen with weight p[i]. All
+	/// Parallel tables: slot i awards gameItems[i] in amount nums[i], chosen with weight weights[i]. All
 	/// three need the same 14 entries.
 	/// </summary>
 	private GameItem[] gameItems = new GameItem[14]
@@ -30,18 +30,14 @@ public class TurnTableWin : WindowBase {
 	/// The weights add up to 100.0 (37.4 + 41.5 + 21.1), which matches the 0 to 99.999 roll in
 	/// GetObj.
 	/// </summary>
-	private float[] p = new float[14]{8.4f,8.5f,8,7,5.5f,
+	private float[] weights = new float[14]{8.4f,8.5f,8,7,5.5f,
 		9,9,8.5f,8,7,
 		5.5f,5.5f,10, 0.1f};
 	
-	private float v;
+	private float roll;
 	
 	private int rightIdx;
 	private int stopIdx;
-	
-	public TurnTableWin()
-	{
-	}
 	
 	public void Awake()
 	{
@@ -68,7 +64,7 @@ public class TurnTableWin : WindowBase {
 		// Show fills 14 slots, so turnTableItem needs at least that many entries.
 		for (int i = 0; i < gameItems.Length; i++) {
 			turnTableItem[i].gameitem = gameItems[i];
-			turnTableItem[i].p = p[i];
+			turnTableItem[i].weight = weights[i];
 			if (MyDebug.Test && nums[i] == 3) {
 				turnTableItem[i].num = 10;
 			}
@@ -143,10 +139,10 @@ public class TurnTableWin : WindowBase {
 		// Roll, then subtract weights in slot order. The first slot that drives the value below
 		// zero wins. If the weights summed to less than the roll, rightIdx would keep the previous
 		// spin's value.
-		v = Random.Range(0f,99.999f);
+		roll = Random.Range(0f,99.999f);
 		for (int i = 0; i < turnTableItem.Length; i++) {
-			v -= turnTableItem[i].p;
-			if (v < 0) {
+			roll -= turnTableItem[i].weight;
+			if (roll < 0) {
 				rightIdx = i;
 				break;
 			}
@@ -207,7 +203,7 @@ public class TurnTableWin : WindowBase {
 			AudioManager.Instance.GetCoin();
 		}
 		idx = (idx + 1) % ts.Length;
-		select.transform.position = ts[idx].position;
+		select.position = ts[idx].position;
 	}
 	
 	private void GetIt()

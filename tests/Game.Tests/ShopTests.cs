@@ -157,7 +157,7 @@ public class ShopTests {
 			UnityEngine.Random.seed = seed;
 			float roll = UnityEngine.Random.Range(0f, 99.999f);
 			int won = 0;
-			while ((roll -= slots[won].p) >= 0) won++;
+			while ((roll -= slots[won].weight) >= 0) won++;
 			GameItem item = slots[won].gameitem;
 			int num = slots[won].num, coin = PlayerData.Coin;
 			string icon = slots[won].icon.spriteName;
