@@ -10,16 +10,11 @@ public class AICarController : CarController
 	public float newInputSteer;
     public LayerMask raycastLayers;
 
-    private UnityEngine.Vector3[] wayPoints;
+    private Vector3[] wayPoints;
 
     AIPlayer player;
 
 	bool raycasting;
-
-    public AICarController()
-    {
-
-    }
 
 	public override void Start()
 	{

@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class AlarmManager : MonoBehaviour
 {
-
-    public AlarmManager()
-    {
-    }
-
     void OnApplicationFocus(bool focusStatus)
     {
     }

@@ -84,7 +84,6 @@ public class AnimationController : MonoBehaviour
             if(animPlayCount >= animPlayNum[animCurIdx])
             {
                 animPlayCount = 0;
-                int prev = animCurIdx;
                 // Wraps back to the first clip after the last.
                 animCurIdx = (animCurIdx + 1) % animationOrder.Length;
                 

@@ -88,8 +88,7 @@ public class CarSetUp : MonoBehaviour {
 		if(isPlayerCar) {
 			dynamics.controller = CarDynamics.Controller.joystick;
 
-			PlayerPropsController ppropsController = gameObject.AddComponent<PlayerPropsController>();
-			propsController =  ppropsController;
+			propsController = gameObject.AddComponent<PlayerPropsController>();
 			
 
 			// Flames, skid marks and the shadow projector are added only to the player car, and

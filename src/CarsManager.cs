@@ -449,8 +449,7 @@ public class CarsManager : MonoBehaviour {
 	/// </summary>
 	public GameObject LoadRogdoll(CharacterName cn) {
 		string path = GameData.GetRogdollResourceName(cn);
-		GameObject obj = Resources.Load(path) as GameObject;
-		return obj;
+		return Resources.Load(path) as GameObject;
 	}
 
 	private void UnRegisterCar(int idx)

@@ -29,8 +29,7 @@ public class DriveState : FSMState
     //接受消息改变状态
     public override void OnMessage(Telegram gram)
     {
-        CarMessageType type = gram.type;
-        switch(type)
+        switch(gram.type)
         {
             // Race end returns to Ready, whose entry stops all inputs.
             case CarMessageType.FinishRacing:

@@ -335,8 +335,7 @@ public class GameData : Singleton<GameData>
 
 	public PropType GetCharacterProp(CharacterName cn)
 	{
-		int tmpProp = Singleton<GameData>.Instance.characterData[(int)cn].item;
-		return (PropType)tmpProp;
+		return (PropType)Singleton<GameData>.Instance.characterData[(int)cn].item;
 	}
 
     public static string GetPropSpriteName(PropType prop)
@@ -535,9 +534,7 @@ public class GameData : Singleton<GameData>
                        }
                        
                        // An upgrade entry replaces the base value.
-                       float curLevelValue = Singleton<GameData>.Instance.carLevelupData[(int)cn].n2oSpeed[lv - 1];
-                       
-                       return curLevelValue;
+                       return Singleton<GameData>.Instance.carLevelupData[(int)cn].n2oSpeed[lv - 1];
                    }
                case CarUpadeteType.Weight:
                    {
@@ -547,9 +544,7 @@ public class GameData : Singleton<GameData>
                        }
                        
                        // An upgrade entry replaces the base value.
-                       float curLevelValue = Singleton<GameData>.Instance.carLevelupData[(int)cn].weight[lv - 1];
-                       
-                       return curLevelValue;
+                       return Singleton<GameData>.Instance.carLevelupData[(int)cn].weight[lv - 1];
                    }
                default:
                    return 0;

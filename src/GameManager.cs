@@ -457,9 +457,6 @@ public class RacingResultData
 	public bool isUser;
 	public int ext;
 
-	public RacingResultData()
-	{}
-
 	public override string ToString ()
 	{
 		return characterName + " " + carName + " " + rank + " " + time;

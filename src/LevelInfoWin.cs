@@ -55,8 +55,7 @@ public class LevelInfoWin : WindowBase {
 	
 	public void ShowReward(){
 		// The coin reward shown is the one for three stars.
-		int tempReward1 = GameData.Instance.GetLevelReward(3);
-		reward1Num.text = "X"+ tempReward1;
+		reward1Num.text = "X"+ GameData.Instance.GetLevelReward(3);
 		int[] tempReward = GameData.Instance.levelDatas[GlobalData.SelectedLevel].drops;
 		// Up to three drops fill the reward2 to reward4 slots; longer lists leave the slots
 		// unchanged.

@@ -73,9 +73,4 @@ public class MyDebug {
 		// Cleared even when the object is already gone, so the next Print recreates it.
 		gui = null;
 	}
-	
-	
-    public MyDebug()
-    {
-    }
 }

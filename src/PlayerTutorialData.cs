@@ -10,8 +10,7 @@ public class PlayerTutorialData
     {
         get
         {
-            int i = PlayerPrefs.GetInt("PlayerTutorialState", 0);
-            return (PlayerTutorialState)i;
+            return (PlayerTutorialState)PlayerPrefs.GetInt("PlayerTutorialState", 0);
         }
 
         private set

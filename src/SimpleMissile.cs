@@ -28,7 +28,7 @@ public class SimpleMissile : MonoBehaviour {
 		myTransform 	= transform;				
 		if(QualityManager.CurrentQuality == Quality.Low)
 		{
-			TrailRenderer render	= (TrailRenderer)GetComponent<TrailRenderer>();
+			TrailRenderer render	= GetComponent<TrailRenderer>();
 			render.enabled = false;
 		}	
 		spawnTime		= Time.time;

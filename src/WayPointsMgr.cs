@@ -191,8 +191,7 @@ public class WayPointsMgr : MonoBehaviour
         }
 
         Vector3 d = wayPoints[curIdx] - pos;
-        float l = Vector3.Dot(cacheNormal[curIdx], d);
-        return l;
+        return Vector3.Dot(cacheNormal[curIdx], d);
     }
 
     //現在の経路の方向を求める
