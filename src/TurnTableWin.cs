@@ -14,7 +14,7 @@ public class TurnTableWin : WindowBase {
 	
 	private float interval = 0.5f;
 	/// <summary>
-	/// Parallel tables: slot i awards gameItems[i] in amount nums[i], chosen with weight weights[i]. All
+	/// Parallel tables: slot i awards gameItems[i] in amount nums[i], chosen by weights[i]. All
 	/// three need the same 14 entries.
 	/// </summary>
 	private GameItem[] gameItems = new GameItem[14]
